@@ -1,0 +1,44 @@
+using System;
+using System.Xml.Serialization;
+using System.IO;
+using System.Windows.Forms;
+
+namespace XML_Orders_Submitter
+{
+    public class XmlHelper
+    {
+        /// <summary>
+        /// Serializes with the runtime type of obj, not a declared type, so derived classes write
+        /// their own members. A null obj throws NullReferenceException.
+        /// </summary>
+        public static string XmlSerializeToString(object obj)
+        {
+            XmlSerializer serializer = new XmlSerializer(obj.GetType());
+            using (StringWriter textWriter = new StringWriter())
+            {
+                serializer.Serialize(textWriter, obj);
+                return textWriter.ToString();
+            }
+        }
+
+        /// <summary>
+        /// The instance created here is used only for its type; T must have a public parameterless
+        /// constructor. The root element name overrides the one on T, so the XML root must match
+        /// rootName exactly.
+        /// </summary>
+        public static T XmlDeserializeFromString<T>(string xml, string rootName)
+        {
+            T res = (T)Activator.CreateInstance(typeof(T));
+
+            XmlRootAttribute xRoot = new XmlRootAttribute();
+            xRoot.ElementName = rootName;
+            xRoot.IsNullable = true;
+            XmlSerializer serializer = new XmlSerializer(res.GetType(), xRoot);
+            using (TextReader textReader = new StringReader(xml))
+            {
+                return (T)serializer.Deserialize(textReader);
+            }
+        }
+          
+    }
+}

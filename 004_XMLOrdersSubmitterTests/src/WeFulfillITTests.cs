@@ -1,0 +1,121 @@
+using XML_Orders_Submitter;
+using NUnit.Framework;
+using System;
+
+namespace XML_Orders_Submitter_Tests
+{
+	[TestFixture]
+	public class WeFulfillITTests
+	{
+		[Test]
+		public void InventoryTest() {
+			WeFulfillITManager manager = new WeFulfillITManager();
+			Inventory inventory = manager.GetInventory();
+			Assert.NotNull(inventory.InventoryItems);
+			// This fails unless GetInventory returns at least one item, so it depends on what the
+			// manager reads at run time.
+			Assert.Greater(inventory.InventoryItems.Count,0);
+		}
+		
+		[Test]
+		public void DeserializeTest() {
+			// The root name passed in must match the document's root element, ITEM here. TOTAL 825
+			// is the value asserted below.
+			InventoryItem invItem =
+				XmlHelper.XmlDeserializeFromString<InventoryItem>("<?xml version='1.0' encoding='iso-8859-1'?>\r\n\t<ITEM>\r\n\t\t<SKU>2980-0001_39</SKU>\r\n\t\t<TOTAL>825</TOTAL>\r\n\t</ITEM>","ITEM");
+			Assert.AreEqual(825,invItem.TOTAL);
+		}
+		
+		[Test]
+		public void GetCustomersTest() {
+			WeFulfillITManager manager = new WeFulfillITManager();
+			Customers customers = manager.GetCustomers();
+			// An empty customer list fails this test, as does a null customersList, which throws.
+			Assert.Greater(customers.customersList.Count,0);
+		}
+		
+		[Test]
+		public void WmlSerializeTest() {
+			WeFulfillITOrderRequest orderRequest = new WeFulfillITOrderRequest();
+			orderRequest.MerchantName = "Sample Merchant Limited";
+			orderRequest.MerchantId = 2980;
+			WeFulfillITOrder order = new WeFulfillITOrder();
+			order.Deliver = "Commercial";
+			order.Greeting = "Thank you for your order! We appreciate your business. Contact us anytime at 555-555-1212.";
+            order.Note = "Please leave at side door.";
+            order.ShippingMethod = "UPS7";
+			WeFulfillITItem item = new WeFulfillITItem();
+			item.ProductId = "DVD1";
+			item.Quantity = 1;
+			item.UnitPrice = "26.00";
+			item.num = 0;
+			order.Items = new System.Collections.Generic.List<WeFulfillITItem>();			
+			order.Items.Add(item);
+			WeFulfillITItem item2 = new WeFulfillITItem();
+			item2.ProductId = "DVD2";
+			item2.Quantity = 1;
+			item2.UnitPrice = "20.00";
+			// The num values follow insertion order into Items, starting at 0.
+			item2.num = 1;			
+			order.Items.Add(item2);
+			
+			order.AddressInfo = new System.Collections.Generic.List<WeFulfillITAddressInfo>();
+			WeFulfillITAddressInfo shipInfo = new WeFulfillITAddressInfo();
+			// The type tag marks this entry as the shipping address. The bill entry below carries
+			// otherwise identical fields.
+			shipInfo.type = "ship";
+			shipInfo.Name =  "Jane Doe";
+			shipInfo.Company = "JD Enterprise";
+			shipInfo.Address1 = "4200 Main St.";
+			shipInfo.Address2 = "Suite 200";
+			shipInfo.City = "Beverly Hills";
+			shipInfo.State = "CA";
+			shipInfo.Country = "US";
+			shipInfo.Zip = "90210";
+			shipInfo.Phone = "555-555-1333";
+			shipInfo.Email = "exampleemail@example.com";
+
+			order.AddressInfo.Add(shipInfo);
+
+			WeFulfillITAddressInfo billInfo = new WeFulfillITAddressInfo();
+			billInfo.type = "bill";
+			billInfo.Name =  "Jane Doe";
+			billInfo.Company = "JD Enterprise";
+			billInfo.Address1 = "4200 Main St.";
+			billInfo.Address2 = "Suite 200";
+			billInfo.City = "Beverly Hills";
+			billInfo.State = "CA";
+			billInfo.Country = "US";
+			billInfo.Zip = "90210";
+			billInfo.Phone = "555-555-1333";
+			billInfo.Email = "exampleemail@example.com";
+
+			order.AddressInfo.Add(billInfo);
+			WeFulfillITTotals totals = new WeFulfillITTotals();
+			totals.Shipping = "16.00";
+			totals.Tax = "0.00";
+			totals.SubTotal = "46.00";
+			// The totals are strings and are not checked against the items. SubTotal 26.00 + 20.00
+			// = 46.00, and GrandTotal 46.00 + 16.00 shipping + 0.00 tax = 62.00.
+			totals.GrandTotal = "62.00";
+			order.Totals = totals;
+			orderRequest.Order = order;
+			string serializedOrder = XmlHelper.XmlSerializeToString(orderRequest);
+			// Serializing to a string declares utf-16. Replace matches only this exact text,
+			// quotes included, and leaves the string unchanged if the declaration differs.
+			serializedOrder = serializedOrder.Replace("encoding=\"utf-16\"","encoding = \"ISO-8859-1\"");
+			
+		}
+		
+		[Test]
+		public void SaveOrderStatusTest() {
+			WeFulfillITManager manager = new WeFulfillITManager();
+			// The order id and status are passed as literals. The test has no assertion and passes
+			// unless SaveOrderStatus throws.
+			manager.SaveOrderStatus("201201311158431980","In Progress");
+		}
+			
+	}
+	
+	
+}
