@@ -63,16 +63,26 @@ namespace GardeVio
             // change.
             o.total_amount = 121;
             order.order = o;
-            // Nothing checks json1, so this test only shows that serialization does not throw.
             string json1 = JSONHelper.Serialize(order);
+            OrderRequest read = JSONHelper.Deserialize<OrderRequest>(json1);
+            Assert.AreEqual("YOUR_API_KEY", read.api_key);
+            Assert.AreEqual("test-api", read.order.client_ref);
+            Assert.AreEqual("sample st", read.order.BillingContact.address);
+            Assert.AreEqual("sample st 2", read.order.ShippingContact.address);
+            Assert.AreEqual(2, read.order.items.Count);
+            Assert.AreEqual("5060194210000", read.order.items[0].client_ref);
+            Assert.AreEqual(55.5f, read.order.items[0].price);
+            Assert.AreEqual(2, read.order.items[0].quantity);
+            Assert.AreEqual(121f, read.order.total_amount);
+            StringAssert.Contains("\"client_ref\":\"5060194210017\"", json1);
         }
 
         [Test]
         public void DateTest()
         {
-            // There is no assertion, so the test passes unless Parse throws. The result depends on
-            // the current culture. The trailing space is part of the input.
+            // The result depends on the current culture. The trailing space is part of the input.
             DateTime d = DateTime.Parse("Wed 28 Dec 2011 8:02:09 PM ");
+            Assert.AreEqual(new DateTime(2011, 12, 28, 20, 2, 9), d);
         }
     }
 }
