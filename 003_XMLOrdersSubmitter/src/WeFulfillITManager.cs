@@ -1216,5 +1216,10 @@ namespace XML_Orders_Submitter
         {
             DBManager.DeleteOrder(oConn, orderID);
         }
+
+        public void SaveOrderStatus(string orderID, string status)
+        {
+            DBManager.SaveOrderStatus(oConn, orderID, status);
+        }
     }
 }

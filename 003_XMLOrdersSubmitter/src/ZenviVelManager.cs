@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using XML_Orders_Submitter.Classes;
+using Freelance_Job_Alerts;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows.Forms;

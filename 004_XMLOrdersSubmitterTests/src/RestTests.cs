@@ -2,6 +2,7 @@ using NUnit.Framework;
 using System.Collections.Generic;
 using XML_Orders_Submitter;
 using System;
+using Freelance_Job_Alerts;
 
 namespace XML_Orders_Submitter_Tests
 {
@@ -30,7 +31,7 @@ namespace XML_Orders_Submitter_Tests
             billContact.postcode = "65321";
             order.BillingContact = billContact;
 
-            ShippingContact shipContact = new ShippingContact();
+            ZenviVelShippingContact shipContact = new ZenviVelShippingContact();
             shipContact.address = "sample st 2";
             shipContact.city = "London";
             shipContact.company = "sample trading co";
@@ -45,9 +46,9 @@ namespace XML_Orders_Submitter_Tests
 
             ZenviVelItem item = new ZenviVelItem();
             item.client_ref = "5060194210000";
-            // The double literal 55.5 is cast to a nullable decimal. It converts exactly, so this
-            // matches writing 55.5M.
-            item.price = (decimal?)55.5;
+            // The double literal 55.5 is cast to decimal. It converts exactly, so this matches
+            // writing 55.5M.
+            item.price = (decimal)55.5;
             item.quantity = 2;
             ZenviVelItem item2 = new ZenviVelItem();
             item2.client_ref = "5060194210017";
@@ -68,9 +69,18 @@ namespace XML_Orders_Submitter_Tests
 
             orderReq.order = order;
 
-            // This test serializes rather than deserializes, and it makes no assertion. It passes
-            // whenever Serialize does not throw.
+            // The JSON is read back to check that it holds the order's values.
             String json = JSONHelper.Serialize(orderReq);
+            ZenviVelOrderRequest read = JSONHelper.Deserialize<ZenviVelOrderRequest>(json);
+            Assert.AreEqual("YOUR_API_KEY", read.api_key);
+            Assert.IsTrue(read.allow_preorder);
+            Assert.AreEqual("test-api", read.order.client_ref);
+            Assert.AreEqual("sample st", read.order.BillingContact.address);
+            Assert.AreEqual("sample st 2", read.order.ShippingContact.address);
+            Assert.AreEqual(2, read.order.items.Count);
+            Assert.AreEqual(55.5M, read.order.items[0].price);
+            Assert.AreEqual(2, read.order.items[0].quantity);
+            Assert.AreEqual(121M, read.order.total_amount);
 
         }
 
@@ -78,8 +88,9 @@ namespace XML_Orders_Submitter_Tests
         public void DateTest()
         {
             // DateTime.Parse uses the current culture, and the trailing space is part of the
-            // input. The test passes only if no FormatException is thrown.
+            // input.
             DateTime d = DateTime.Parse("Wed 28 Dec 2011 8:02:09 PM ");
+            Assert.AreEqual(new DateTime(2011, 12, 28, 20, 2, 9), d);
         }
 
     }

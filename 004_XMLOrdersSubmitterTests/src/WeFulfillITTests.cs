@@ -10,7 +10,7 @@ namespace XML_Orders_Submitter_Tests
 		[Test]
 		public void InventoryTest() {
 			WeFulfillITManager manager = new WeFulfillITManager();
-			Inventory inventory = manager.GetInventory();
+			WeFulfillITInventory inventory = manager.GetInventory();
 			Assert.NotNull(inventory.InventoryItems);
 			// This fails unless GetInventory returns at least one item, so it depends on what the
 			// manager reads at run time.
@@ -23,7 +23,7 @@ namespace XML_Orders_Submitter_Tests
 			// is the value asserted below.
 			InventoryItem invItem =
 				XmlHelper.XmlDeserializeFromString<InventoryItem>("<?xml version='1.0' encoding='iso-8859-1'?>\r\n\t<ITEM>\r\n\t\t<SKU>2980-0001_39</SKU>\r\n\t\t<TOTAL>825</TOTAL>\r\n\t</ITEM>","ITEM");
-			Assert.AreEqual(825,invItem.TOTAL);
+			Assert.AreEqual("825",invItem.TOTAL);
 		}
 		
 		[Test]
@@ -104,6 +104,18 @@ namespace XML_Orders_Submitter_Tests
 			// Serializing to a string declares utf-16. Replace matches only this exact text,
 			// quotes included, and leaves the string unchanged if the declaration differs.
 			serializedOrder = serializedOrder.Replace("encoding=\"utf-16\"","encoding = \"ISO-8859-1\"");
+			StringAssert.Contains("encoding = \"ISO-8859-1\"", serializedOrder);
+			WeFulfillITOrderRequest read = XmlHelper.XmlDeserializeFromString<WeFulfillITOrderRequest>(
+				XmlHelper.XmlSerializeToString(orderRequest), "OrderRequest");
+			Assert.AreEqual(2980, read.MerchantId);
+			Assert.AreEqual("UPS7", read.Order.ShippingMethod);
+			Assert.AreEqual("Please leave at side door.", read.Order.Note);
+			Assert.AreEqual(1, read.Order.Items[1].num);
+			Assert.AreEqual("20.00", read.Order.Items[1].UnitPrice);
+			Assert.AreEqual("ship", read.Order.AddressInfo[0].type);
+			Assert.AreEqual("bill", read.Order.AddressInfo[1].type);
+			Assert.AreEqual("90210", read.Order.AddressInfo[1].Zip);
+			Assert.AreEqual("62.00", read.Order.Totals.GrandTotal);
 			
 		}
 		

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows.Forms;
-using EncryptorLibrary;
 
 namespace XML_Orders_Submitter.Classes
 {

@@ -174,7 +174,7 @@ namespace XML_Orders_Submitter.Classes
                     {
                         cmd.CommandText =
                             "SELECT ID, BusID, Site FROM Employee WHERE UserID LIKE @UserID";  //employee table id value
-                        cmd.Parameters["@UserID"].Value = "%" + m_User + "&";
+                        cmd.Parameters["@UserID"].Value = "%" + m_User + "%";
                         adp = new SqlDataAdapter(cmd);
                         adp.Fill(dt);
                     }

@@ -37,7 +37,7 @@ namespace XML_Orders_Submitter.Forms
 		/// This key is given to every DBAccess built on this form. The add path also stores it as
 		/// the key for the newly saved settings.
 		/// </summary>
-		internal String m_Key = "REPLACE_WITH_ENCRYPTION_KEY";
+		internal String m_Key = Program.m_Key;
 
 		/// <summary>
 		/// NavState shows the saved settings, EditState changes them and AddState builds a new
