@@ -12,3 +12,7 @@ if ! listening 1433; then
     /usr/bin/python3 stubs/tds_server.py 1433 >/tmp/tds_server.log 2>&1 &
     until listening 1433; do sleep 0.2; done
 fi
+if ! listening 8085; then
+    /usr/bin/python3 stubs/fulfilment_server.py 8085 >/tmp/fulfilment_server.log 2>&1 &
+    until listening 8085; do sleep 0.2; done
+fi

@@ -2,6 +2,9 @@
 # Builds everything and runs all the tests, starting what they need first.
 set -e
 cd "$(dirname "$0")"
+# The fulfilment stand-in keeps what it was sent: start it anew.
+pkill -f stubs/fulfilment_server.py || true
 . ./services.sh
-# The tests that need the database and the fulfilment services are left out until those exist.
-dotnet test XMLOrdersSubmitter.sln --filter "Name!=InventoryTest&Name!=GetCustomersTest&Name!=SaveOrderStatusTest"
+# The tests run on a database of their own, made anew each run.
+003_XMLOrdersSubmitter/db/setup.sh xmlorders_test fresh >/dev/null
+dotnet test XMLOrdersSubmitter.sln

@@ -5,6 +5,7 @@ using System;
 namespace XML_Orders_Submitter_Tests
 {
 	[TestFixture]
+	[Timeout(120000)]
 	public class WeFulfillITTests
 	{
 		[Test]
@@ -15,6 +16,7 @@ namespace XML_Orders_Submitter_Tests
 			// This fails unless GetInventory returns at least one item, so it depends on what the
 			// manager reads at run time.
 			Assert.Greater(inventory.InventoryItems.Count,0);
+			Assert.IsTrue(inventory.InventoryItems.Exists(i => i.SKU == "2980-0001_39" && i.TOTAL == "825"));
 		}
 		
 		[Test]
@@ -122,9 +124,18 @@ namespace XML_Orders_Submitter_Tests
 		[Test]
 		public void SaveOrderStatusTest() {
 			WeFulfillITManager manager = new WeFulfillITManager();
-			// The order id and status are passed as literals. The test has no assertion and passes
-			// unless SaveOrderStatus throws.
+			WeFulfillITOrder order = new WeFulfillITOrder();
+			order.id = "201201311158431980";
+			order.Items = new System.Collections.Generic.List<WeFulfillITItem>();
+			order.Totals = new WeFulfillITTotals();
+			order.AddressInfo = new System.Collections.Generic.List<WeFulfillITAddressInfo> {
+				new WeFulfillITAddressInfo { type = "ship", LName = "Doe", Phone = "555-555-1333" },
+				new WeFulfillITAddressInfo { type = "bill", LName = "Doe", Phone = "555-555-1333" } };
+			Assert.AreNotEqual(Guid.Empty, manager.CreateOrder(order));
+			// The order id and status are passed as literals.
 			manager.SaveOrderStatus("201201311158431980","In Progress");
+			Assert.AreEqual("In Progress", manager.GetOrderRequestsFromDB(
+				new System.Collections.Generic.List<string> { order.id })[0].Order.order_status);
 		}
 			
 	}
