@@ -2,9 +2,9 @@
 # Starts what the programs and their tests need, if it is not running yet: a display (Xvfb :99) for
 # the Windows Forms code, PostgreSQL with the program's database, and the stand-ins in stubs/.
 export DISPLAY=${DISPLAY:-:99}
-if ! xdpyinfo >/dev/null 2>&1 && ! pgrep -x Xvfb >/dev/null; then
+if ! xdpyinfo >/dev/null 2>&1; then
     Xvfb "$DISPLAY" -screen 0 1280x1024x24 >/dev/null 2>&1 &
-    sleep 1
+    until xdpyinfo >/dev/null 2>&1; do sleep 0.2; done
 fi
 003_XMLOrdersSubmitter/db/setup.sh >/dev/null
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
