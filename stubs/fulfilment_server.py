@@ -44,8 +44,6 @@ def zenvivel_problems(request):
     problems = []
     if not order.get("client_ref"):
         problems.append("Order has no client_ref")
-    elif order["client_ref"] in ZENVIVEL_ORDERS:
-        problems.append("Order %s has already been placed" % order["client_ref"])
     contact = order.get("ShippingContact") or {}
     for field in ("name", "address", "city", "postcode", "country"):
         if not (contact.get(field) or "").strip():
@@ -73,8 +71,6 @@ def wefulfillit_submit(body):
     order = root.find("Order")
     if order is None or not order.get("id"):
         return "ERROR: Order has no id"
-    if order.get("id") in WEFULFILLIT_ORDERS:
-        return "ERROR: Order %s was already received" % order.get("id")
     ship = [a for a in order.findall("AddressInfo") if a.get("type") == "ship"]
     if not ship or not all((ship[0].findtext(f) or "").strip() for f in ("Name", "Address1", "City", "Zip", "Country")):
         return "ERROR: Order has no complete shipping address"
@@ -97,7 +93,7 @@ def wefulfillit_submit(body):
             return "ERROR: Not enough stock of %s" % sku
     for sku, quantity in wanted.items():
         STOCK[sku] -= quantity
-    number = len(WEFULFILLIT_ORDERS) + 1
+    number = len(WEFULFILLIT_ORDERS) + 1 if order.get("id") not in WEFULFILLIT_ORDERS else int(WEFULFILLIT_ORDERS[order.get("id")]["number"][2:])
     WEFULFILLIT_ORDERS[order.get("id")] = {
         "shipped": datetime.date.today(), "tracking": "1Z%s%08d" % (account["merchant_id"], number),
         "number": "WF%06d" % number, "freight": order.findtext("Totals/Shipping") or "0.00"}

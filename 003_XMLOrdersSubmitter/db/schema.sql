@@ -232,5 +232,5 @@ INSERT INTO Products (BusID, ProdCode, ProdName, Cost, Cur) VALUES
     (2, '5060194210000', 'Face Cream 50ml', 55.50, 'GBP'),
     (2, '5060194210017', 'Hand Cream 30ml', 10.00, 'GBP'),
     (2, '5060194210024', 'Body Lotion 200ml', 18.00, 'GBP'),
-    (2, '5060194210222', 'Thank You Kit', 0, 'GBP'),
+    (2, '5060194210222', 'Brightleaf Thank You Sample Kit', 0, 'GBP'),
     (2, 'NC108', 'Sample Kit', 0, 'GBP');

@@ -131,6 +131,7 @@ namespace XML_Orders_Submitter
         private Button FXSPButton;
         private Button UPSButton;
         private Button addSampleKitButton;
+        private Button addItemButton;
         private Label lblBusiness;
         private ComboBox cboBus;
         private Label label39;
@@ -1088,7 +1089,7 @@ namespace XML_Orders_Submitter
                 Boolean ischecked = Convert.ToBoolean(row.Cells["Check"].Value);
                 if (ischecked)
                 {
-                    itemsGridView.Rows.Remove(row);
+                    ((DataRowView)row.DataBoundItem).Row.Delete();
                 }
             }
 
@@ -2267,6 +2268,17 @@ namespace XML_Orders_Submitter
             this.deleteButton.Text = "Delete Selected Items";
             this.deleteButton.UseVisualStyleBackColor = true;
             this.deleteButton.Click += new EventHandler(this.DeleteButtonClick);
+            // 
+            // addItemButton
+            // 
+            this.addItemButton = new Button();
+            this.addItemButton.Location = new Point(637, 9);
+            this.addItemButton.Name = "addItemButton";
+            this.addItemButton.Size = new Size(75, 22);
+            this.addItemButton.Text = "Add Item";
+            this.addItemButton.UseVisualStyleBackColor = true;
+            this.addItemButton.Click += new EventHandler(this.AddItemButtonClick);
+            this.groupBox3.Controls.Add(this.addItemButton);
             // 
             // signatureComboBox
             // 

@@ -731,6 +731,17 @@ namespace XML_Orders_Submitter
             this.deleteButton.UseVisualStyleBackColor = true;
             this.deleteButton.Click += new System.EventHandler(this.deleteButton_Click);
             // 
+            // addItemButton
+            // 
+            this.addItemButton = new System.Windows.Forms.Button();
+            this.addItemButton.Location = new System.Drawing.Point(630, 8);
+            this.addItemButton.Name = "addItemButton";
+            this.addItemButton.Size = new System.Drawing.Size(75, 22);
+            this.addItemButton.Text = "Add Item";
+            this.addItemButton.UseVisualStyleBackColor = true;
+            this.addItemButton.Click += new System.EventHandler(this.AddItemButtonClick);
+            this.groupBox3.Controls.Add(this.addItemButton);
+            // 
             // itemsGridView
             // 
             this.itemsGridView.AutoGenerateColumns = false;
@@ -1154,6 +1165,7 @@ namespace XML_Orders_Submitter
         private System.Windows.Forms.Label lblBusiness;
         private System.Windows.Forms.ComboBox cboBus;
         private System.Windows.Forms.Button addSampleKitButton;
+        private System.Windows.Forms.Button addItemButton;
         private System.Windows.Forms.Label label31;
         private System.Windows.Forms.Button findOrderButton;
         private System.Windows.Forms.TextBox orderIDTextBox;

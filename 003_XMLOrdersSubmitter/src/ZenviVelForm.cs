@@ -1042,7 +1042,7 @@ namespace XML_Orders_Submitter
                 DataGridViewRow row = itemsGridView.Rows[i];
                 if (Convert.ToBoolean(row.Cells["Check"].Value))
                 {
-                    itemsGridView.Rows.Remove(row);
+                    ((DataRowView)row.DataBoundItem).Row.Delete();
                 }
             }
         }
