@@ -53,5 +53,17 @@ namespace XML_Orders_Submitter
         public string County;
         [XmlIgnore]
         public string EveningPhone;
+
+        /// <summary>
+        /// The local-only fields start empty, so code that reads them (the customer key uses
+        /// LName) never meets null; the sent fields stay null until set.
+        /// </summary>
+        public WeFulfillITAddressInfo()
+        {
+            FName = "";
+            LName = "";
+            County = "";
+            EveningPhone = "";
+        }
     }
 }

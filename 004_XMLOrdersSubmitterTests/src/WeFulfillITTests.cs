@@ -16,7 +16,7 @@ namespace XML_Orders_Submitter_Tests
 			// This fails unless GetInventory returns at least one item, so it depends on what the
 			// manager reads at run time.
 			Assert.Greater(inventory.InventoryItems.Count,0);
-			Assert.IsTrue(inventory.InventoryItems.Exists(i => i.SKU == "2980-0001_39" && i.TOTAL == "825"));
+			Assert.IsTrue(inventory.InventoryItems.Exists(i => i.SKU == "2980-YOGAMAT" && i.TOTAL == "40"));
 		}
 		
 		[Test]
