@@ -129,8 +129,8 @@ namespace XML_Orders_Submitter_Tests
 			order.Items = new System.Collections.Generic.List<WeFulfillITItem>();
 			order.Totals = new WeFulfillITTotals();
 			order.AddressInfo = new System.Collections.Generic.List<WeFulfillITAddressInfo> {
-				new WeFulfillITAddressInfo { type = "ship", LName = "Doe", Phone = "555-555-1333" },
-				new WeFulfillITAddressInfo { type = "bill", LName = "Doe", Phone = "555-555-1333" } };
+				new WeFulfillITAddressInfo { type = "ship", LName = "Status", Phone = "555-0100" },
+				new WeFulfillITAddressInfo { type = "bill", LName = "Status", Phone = "555-0100" } };
 			Assert.AreNotEqual(Guid.Empty, manager.CreateOrder(order));
 			// The order id and status are passed as literals.
 			manager.SaveOrderStatus("201201311158431980","In Progress");
