@@ -518,10 +518,10 @@ namespace PrilaZa
 
         private float GetPrice(string value)
         {
-            // Removes the euro and pound signs only; other symbols or thousands separators make
+            // Removes the euro, pound and dollar signs; other symbols or thousands separators make
             // the parse throw. Parsing follows the current culture, so "12.50" gives 12.5 only
             // where the dot is the decimal separator.
-            float price = float.Parse(value.Replace("€", "").Replace("£",""));
+            float price = float.Parse(value.Replace("€", "").Replace("£","").Replace("$",""));
 
             return price;
         }
