@@ -18,6 +18,7 @@ Usage: /usr/bin/python3 stubs/fulfilment_server.py [port]   (default 8085)
 """
 import base64
 import datetime
+import itertools
 import json
 import os
 import sys
@@ -30,6 +31,7 @@ with open(os.path.join(os.path.dirname(os.path.abspath(__file__)), "data", "serv
 LOCK = threading.Lock()
 ZENVIVEL_ORDERS = {}
 WEFULFILLIT_ORDERS = {}
+SUBMISSIONS = itertools.count(1)
 STOCK = dict(DATA["wefulfillit"]["stock"])
 
 
@@ -93,7 +95,7 @@ def wefulfillit_submit(body):
             return "ERROR: Not enough stock of %s" % sku
     for sku, quantity in wanted.items():
         STOCK[sku] -= quantity
-    number = len(WEFULFILLIT_ORDERS) + 1 if order.get("id") not in WEFULFILLIT_ORDERS else int(WEFULFILLIT_ORDERS[order.get("id")]["number"][2:])
+    number = next(SUBMISSIONS)
     WEFULFILLIT_ORDERS[order.get("id")] = {
         "shipped": datetime.date.today(), "tracking": "1Z%s%08d" % (account["merchant_id"], number),
         "number": "WF%06d" % number, "freight": order.findtext("Totals/Shipping") or "0.00"}

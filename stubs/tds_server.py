@@ -32,8 +32,7 @@ TDS_VERSION = b"\x74\x00\x00\x04"
 EPOCH = datetime.datetime(1900, 1, 1)
 
 # PostgreSQL type oids
-VOID, BOOL, INT8, INT2, INT4, FLOAT4, FLOAT8, NUMERIC, UUID = 2278, 16, 20, 21, 23, 700, 701, 1700, 2950
-DATE, TIMESTAMP, TIMESTAMPTZ = 1082, 1114, 1184
+VOID, BOOL, INT4, NUMERIC, UUID, TIMESTAMP = 2278, 16, 23, 1700, 2950, 1114
 
 
 def b_varchar(text):
@@ -87,31 +86,25 @@ class Reader:
     def type_info(self):
         """Reads a parameter's TYPE_INFO; returns (type, max length, scale)."""
         kind = self.unpack("B")
-        if kind in (0xE7, 0xEF, 0xA7, 0xAF):
+        if kind in (0xE7, 0xA7, 0xAF):
             size = self.unpack("H")
             self.take(5)
             return kind, size, 0
-        if kind in (0xA5, 0xAD):
-            return kind, self.unpack("H"), 0
         if kind in (0x6A, 0x6C):
             size, _, scale = self.unpack("BBB")
             return kind, size, scale
-        if kind in (0x2A, 0x29, 0x2B):
-            return kind, 0, self.unpack("B")
-        if kind == 0x28:
-            return kind, 3, 0
         return kind, self.unpack("B"), 0
 
     def value(self, kind, size, scale):
-        if kind in (0xE7, 0xEF, 0xA7, 0xAF, 0xA5, 0xAD):
+        if kind in (0xE7, 0xA7, 0xAF):
             if size == 0xFFFF:
                 raw = self.plp()
             else:
                 length = self.unpack("H")
                 raw = None if length == 0xFFFF else self.take(length)
-            if raw is None or kind in (0xA5, 0xAD):
+            if raw is None:
                 return raw
-            return raw.decode("utf-16-le" if kind in (0xE7, 0xEF) else "cp1252")
+            return raw.decode("utf-16-le" if kind == 0xE7 else "cp1252")
         length = self.unpack("B")
         if length == 0:
             return None
@@ -133,26 +126,15 @@ class Reader:
                 return EPOCH + datetime.timedelta(days=days, minutes=minutes)
             days, ticks = struct.unpack("<iI", raw)
             return EPOCH + datetime.timedelta(days=days, milliseconds=ticks * 10 / 3)
-        if kind == 0x28:
-            return datetime.date(1, 1, 1) + datetime.timedelta(days=int.from_bytes(raw, "little"))
-        if kind == 0x2A:
-            time_len = length - 3
-            units = int.from_bytes(raw[:time_len], "little")
-            days = int.from_bytes(raw[time_len:], "little")
-            return datetime.datetime(1, 1, 1) + datetime.timedelta(days=days, microseconds=units * 10 ** (6 - scale) if scale <= 6 else units // 10 ** (scale - 6))
         raise ValueError("parameter type 0x%02X is not handled" % kind)
 
 
 def column_meta(oid, values):
     """TYPE_INFO of a result column, and the function that writes one of its values."""
-    if oid in (INT2, INT4):
+    if oid == INT4:
         return b"\x26\x04", lambda v: b"\x00" if v is None else b"\x04" + struct.pack("<i", v)
-    if oid == INT8:
-        return b"\x26\x08", lambda v: b"\x00" if v is None else b"\x08" + struct.pack("<q", v)
     if oid == BOOL:
         return b"\x68\x01", lambda v: b"\x00" if v is None else b"\x01" + bytes([1 if v else 0])
-    if oid in (FLOAT4, FLOAT8):
-        return b"\x6D\x08", lambda v: b"\x00" if v is None else b"\x08" + struct.pack("<d", v)
     if oid == UUID:
         return b"\x24\x10", lambda v: b"\x00" if v is None else b"\x10" + uuid.UUID(str(v)).bytes_le
     if oid == NUMERIC:
@@ -165,13 +147,10 @@ def column_meta(oid, values):
             unscaled = int(abs(v).scaleb(scale).to_integral_value())
             return b"\x11" + bytes([0 if v < 0 else 1]) + unscaled.to_bytes(16, "little")
         return bytes([0x6A, 17, 38, scale]), write_decimal
-    if oid in (DATE, TIMESTAMP, TIMESTAMPTZ):
+    if oid == TIMESTAMP:
         def write_datetime(v):
             if v is None:
                 return b"\x00"
-            if not isinstance(v, datetime.datetime):
-                v = datetime.datetime(v.year, v.month, v.day)
-            v = v.replace(tzinfo=None)
             days = (v.date() - EPOCH.date()).days
             seconds = v.hour * 3600 + v.minute * 60 + v.second + v.microsecond / 1e6
             ticks = int(round(seconds * 300))

@@ -23,7 +23,7 @@ namespace XML_Orders_Submitter
             Controls.Add(button);
         }
 
-        internal void OpenScreen(Mode mode)
+        private void OpenScreen(Mode mode)
         {
             Form screen;
             if (mode == Mode.ZenviVel)

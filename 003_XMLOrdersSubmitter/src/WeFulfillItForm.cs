@@ -1490,6 +1490,7 @@ namespace XML_Orders_Submitter
             this.label41 = new Label();
             this.label39 = new Label();
             this.addSampleKitButton = new Button();
+            this.addItemButton = new Button();
             this.UPSButton = new Button();
             this.FXSPButton = new Button();
             this.deleteButton = new Button();
@@ -2152,6 +2153,7 @@ namespace XML_Orders_Submitter
             this.groupBox3.Controls.Add(this.label41);
             this.groupBox3.Controls.Add(this.label39);
             this.groupBox3.Controls.Add(this.addSampleKitButton);
+            this.groupBox3.Controls.Add(this.addItemButton);
             this.groupBox3.Controls.Add(this.UPSButton);
             this.groupBox3.Controls.Add(this.FXSPButton);
             this.groupBox3.Controls.Add(this.deleteButton);
@@ -2271,14 +2273,13 @@ namespace XML_Orders_Submitter
             // 
             // addItemButton
             // 
-            this.addItemButton = new Button();
             this.addItemButton.Location = new Point(637, 9);
             this.addItemButton.Name = "addItemButton";
             this.addItemButton.Size = new Size(75, 22);
+            this.addItemButton.TabIndex = 32;
             this.addItemButton.Text = "Add Item";
             this.addItemButton.UseVisualStyleBackColor = true;
             this.addItemButton.Click += new EventHandler(this.AddItemButtonClick);
-            this.groupBox3.Controls.Add(this.addItemButton);
             // 
             // signatureComboBox
             // 

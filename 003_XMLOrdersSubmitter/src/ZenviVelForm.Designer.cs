@@ -76,6 +76,7 @@ namespace XML_Orders_Submitter
             this.label22 = new System.Windows.Forms.Label();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.addSampleKitButton = new System.Windows.Forms.Button();
+            this.addItemButton = new System.Windows.Forms.Button();
             this.deleteButton = new System.Windows.Forms.Button();
             this.itemsGridView = new System.Windows.Forms.DataGridView();
             this.Check = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -687,6 +688,7 @@ namespace XML_Orders_Submitter
             // 
             this.groupBox3.Controls.Add(this.trackingNumberTextbox);
             this.groupBox3.Controls.Add(this.addSampleKitButton);
+            this.groupBox3.Controls.Add(this.addItemButton);
             this.groupBox3.Controls.Add(this.label39);
             this.groupBox3.Controls.Add(this.shippingDateLabel);
             this.groupBox3.Controls.Add(this.deleteButton);
@@ -733,14 +735,13 @@ namespace XML_Orders_Submitter
             // 
             // addItemButton
             // 
-            this.addItemButton = new System.Windows.Forms.Button();
             this.addItemButton.Location = new System.Drawing.Point(630, 8);
             this.addItemButton.Name = "addItemButton";
             this.addItemButton.Size = new System.Drawing.Size(75, 22);
+            this.addItemButton.TabIndex = 33;
             this.addItemButton.Text = "Add Item";
             this.addItemButton.UseVisualStyleBackColor = true;
             this.addItemButton.Click += new System.EventHandler(this.AddItemButtonClick);
-            this.groupBox3.Controls.Add(this.addItemButton);
             // 
             // itemsGridView
             // 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -140,7 +139,7 @@ namespace XML_Orders_Submitter.Classes
 
         public object GetTimeoutList()
         {
-            return new List<int> { 5, 10, 15, 20, 30, 60, 120 }.Select(seconds => new { Value = seconds }).ToList();
+            return new[] { 5, 10, 15, 20, 30, 60, 120 }.Select(seconds => new { Value = seconds }).ToList();
         }
     }
 }
