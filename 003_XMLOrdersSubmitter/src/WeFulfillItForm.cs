@@ -702,6 +702,9 @@ namespace XML_Orders_Submitter
             noteTextBox.Text = _currentOrder.Note;
             greetingTextBox.Text = _currentOrder.Greeting;
 
+            // Unbinding here and binding again below makes the grid rebuild its rows from the
+            // table, so it shows exactly this order's items with the new-item row last.
+            itemsGridView.DataSource = null;
             itemsDataTable.Clear();
             try
             {
@@ -728,6 +731,9 @@ namespace XML_Orders_Submitter
                     itemsDataTable.Rows.Add(newRow);
                 }
                 itemsGridView.DataSource = itemsDataTable;
+                // Columns sized before the first paint; under Mono, header-only widths there set the
+                // two scroll bars toggling each other without end.
+                itemsGridView.AutoResizeColumns();
             }
             catch(Exception e)
             {

@@ -620,6 +620,9 @@ namespace XML_Orders_Submitter
 
                 datePlacedTextBox.Text = _currentOrder.date_placed;
 
+                // Unbinding here and binding again below makes the grid rebuild its rows from the
+                // table, so it shows exactly this order's items with the new-item row last.
+                itemsGridView.DataSource = null;
                 itemsDataTable.Clear();
             }
             catch (Exception ex)
@@ -655,6 +658,9 @@ namespace XML_Orders_Submitter
                     itemsDataTable.Rows.Add(newRow);
                 }
                 itemsGridView.DataSource = itemsDataTable;
+                // Columns sized before the first paint; under Mono, header-only widths there set the
+                // two scroll bars toggling each other without end.
+                itemsGridView.AutoResizeColumns();
             }
             catch (Exception ex)
             {
