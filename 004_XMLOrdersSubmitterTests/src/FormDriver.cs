@@ -56,6 +56,13 @@ namespace XML_Orders_Submitter_Tests
             return owner.GetType().GetMethod(method, Members).Invoke(owner, args);
         }
 
+        /// <summary>The items grid's rows other than the new-item row, as "SKU xQty".</summary>
+        public static string[] ItemsShown(Form form)
+        {
+            return Get<DataGridView>(form, "itemsGridView").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["SKU"].Value + " x" + r.Cells["Qty"].Value).ToArray();
+        }
+
         public static void Click(Form form, string button)
         {
             Get<Button>(form, button).PerformClick();

@@ -105,10 +105,9 @@ namespace XML_Orders_Submitter_Tests
             foreach (string button in new[] { "previousButton", "nextButton", "nextButton", "nextButton", "previousButton" })
             {
                 FormDriver.Click(form, button);
-                DataGridView grid = FormDriver.Get<DataGridView>(form, "itemsGridView");
                 CollectionAssert.AreEqual(
                     Current.Items.Select(i => i.ProductId + " x" + i.Quantity).ToArray(),
-                    grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["SKU"].Value + " x" + r.Cells["Qty"].Value).ToArray(),
+                    FormDriver.ItemsShown(form),
                     Text("ordersCountLabel"));
             }
         }

@@ -93,10 +93,9 @@ namespace XML_Orders_Submitter_Tests
             foreach (string button in new[] { "previousButton", "nextButton", "nextButton", "nextButton", "previousButton" })
             {
                 FormDriver.Click(form, button);
-                DataGridView grid = FormDriver.Get<DataGridView>(form, "itemsGridView");
                 CollectionAssert.AreEqual(
                     FormDriver.Get<ZenviVelOrder>(form, "_currentOrder").items.Select(i => i.client_ref + " x" + i.quantity).ToArray(),
-                    grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["SKU"].Value + " x" + r.Cells["Qty"].Value).ToArray(),
+                    FormDriver.ItemsShown(form),
                     Text("ordersCountLabel"));
             }
         }
