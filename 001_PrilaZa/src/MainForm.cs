@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -50,14 +51,18 @@ namespace PrilaZa
                     xmlDoc = XDocument.Load(filePath);
 
                     // Cleared only after the file loads as XML, so a file that fails to load
-                    // leaves the earlier orders in place. A failure inside GetOrdersFromFile,
-                    // though, leaves the orders read before it in the list, and InitData is
-                    // skipped.
+                    // leaves the earlier orders in place. A failure inside GetOrdersFromFile
+                    // leaves the orders read before it in the list, and the form shows them.
                     this.requests.Clear();
 
-                    this.GetOrdersFromFile(xmlDoc);
-
-                    this.InitData();
+                    try
+                    {
+                        this.GetOrdersFromFile(xmlDoc);
+                    }
+                    finally
+                    {
+                        this.InitData();
+                    }
                 }
                 catch (System.Exception ex)
                 {
@@ -115,7 +120,7 @@ namespace PrilaZa
                     // read postage speed
                     XElement postageSpeedNode = orderNode.Element("shipping");
 
-                    if (postageSpeedNode != null)
+                    if (postageSpeedNode != null && postageSpeedNode.Element("method") != null)
                         newOrder.postage_speed = this.GetShippingMethod(postageSpeedNode.Element("method").Value);
 
                     // read postage cost
@@ -216,11 +221,11 @@ namespace PrilaZa
                         XElement middleNameNode = billToNode.Element("middlename");
                         XElement lastNameNode = billToNode.Element("lastname");
 
-                        // A name is set only when first, middle and last name elements are all
-                        // present; a missing middle name element leaves the name unset. An empty
-                        // middle name still gives two spaces between the other parts.
-                        if (firstNameNode != null && lastNameNode != null && middleNameNode != null)
-                            billingContact.name = firstNameNode.Value + " " + middleNameNode.Value + " " + lastNameNode.Value;
+                        // A name is set when first and last name elements are present; the middle
+                        // name goes between them when its element is there. An empty middle name
+                        // still gives two spaces between the other parts.
+                        if (firstNameNode != null && lastNameNode != null)
+                            billingContact.name = firstNameNode.Value + " " + (middleNameNode != null ? middleNameNode.Value + " " : "") + lastNameNode.Value;
 
                         XElement phoneNode = billToNode.Element("dayphone");
 
@@ -281,8 +286,8 @@ namespace PrilaZa
                         XElement middleNameNode = shipToNode.Element("middlename");
                         XElement lastNameNode = shipToNode.Element("lastname");
 
-                        if (firstNameNode != null && lastNameNode != null && middleNameNode != null)
-                            shippingContact.name = firstNameNode.Value + " " + middleNameNode.Value + " " + lastNameNode.Value;
+                        if (firstNameNode != null && lastNameNode != null)
+                            shippingContact.name = firstNameNode.Value + " " + (middleNameNode != null ? middleNameNode.Value + " " : "") + lastNameNode.Value;
 
                         XElement phoneNode = shipToNode.Element("dayphone");
 
@@ -318,9 +323,8 @@ namespace PrilaZa
             // Keeps everything up to and including the AM/PM marker, so any trailing text such as
             // a zone is dropped before parsing. Example: "3/5/2012 2:07:09 PM GMT" becomes
             // "3/5/2012 2:07:09 PM" and is written as "03/05/12 14:07:09". With neither marker,
-            // index is -1, the substring takes the first character only and the parse throws,
-            // which aborts the whole import.
-            strDate = DateTime.Parse(xmlDate.Substring(0, index + 2)).ToString("MM/dd/yy HH:mm:ss");
+            // the whole text is parsed.
+            strDate = DateTime.Parse(index == -1 ? xmlDate : xmlDate.Substring(0, index + 2)).ToString("MM/dd/yy HH:mm:ss", CultureInfo.InvariantCulture);
 
             return strDate;
         }
@@ -452,13 +456,14 @@ namespace PrilaZa
             this.itemsGridView.DataSource = this.itemsDataTable;
         }
 
-        private void SaveOrder()
+        private bool SaveOrder()
         {
             if (this.currentOrder == null)
-                return;
+                return true;
 
             // A parse failure stops the copy part way: fields assigned before it keep the new text
-            // and later ones keep their old values. The caller still goes on to move or submit.
+            // and later ones keep their old values. It returns false, and the caller neither moves
+            // nor submits until the text is put right.
             try
             {
                 this.currentOrder.BillingContact.name = billingNameTextBox.Text;
@@ -513,7 +518,9 @@ namespace PrilaZa
             catch (System.Exception e)
             {
                 MessageBox.Show(e.Message);
+                return false;
             }
+            return true;
         }
 
         private float GetPrice(string value)
@@ -551,7 +558,8 @@ namespace PrilaZa
 
             // The screen is written back into the current order before the index moves; otherwise
             // edits to this order would be lost on load of the next.
-            this.SaveOrder();
+            if (!this.SaveOrder())
+                return;
 
             // Wraps around, so Next on the last order goes back to the first.
             this.currentOrderIndex = (this.currentOrderIndex + 1) % requests.Count;
@@ -566,7 +574,8 @@ namespace PrilaZa
             if (this.requests.Count == 0)
                 return;
 
-            this.SaveOrder();
+            if (!this.SaveOrder())
+                return;
 
             // Adding Count before subtracting keeps the operand non-negative, so Previous on the
             // first order wraps to the last (0 + 3 - 1) % 3 = 2 with three orders.
@@ -586,9 +595,8 @@ namespace PrilaZa
             // no exception escapes.
             Cursor.Current = Cursors.WaitCursor;
 
-            this.SaveOrder();
-
-            SubmitIndividualOrder(this.currentOrderIndex);
+            if (this.SaveOrder())
+                SubmitIndividualOrder(this.currentOrderIndex);
 
             Cursor.Current = this.DefaultCursor;
         }
@@ -601,8 +609,12 @@ namespace PrilaZa
             Cursor.Current = Cursors.WaitCursor;
 
             // Only the order on screen holds unsaved edits, so one save is enough before sending
-            // every request.
-            this.SaveOrder();
+            // every request, and none is sent while it fails.
+            if (!this.SaveOrder())
+            {
+                Cursor.Current = this.DefaultCursor;
+                return;
+            }
 
             int requestCount = this.requests.Count;
 

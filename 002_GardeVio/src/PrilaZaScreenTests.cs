@@ -80,6 +80,20 @@ namespace GardeVio
         }
 
         [Test]
+        public void AnImportThatFailsPartwayShowsTheOrdersReadBeforeIt()
+        {
+            Import(SampleExport);
+            FormDriver.Click(form, "previousButton");
+            string file = Path.Combine(TestContext.CurrentContext.WorkDirectory, "orders-bad-quantity.xml");
+            File.WriteAllText(file, "<orders><order><ordernumber>A1</ordernumber><shipping><carrier>Post</carrier></shipping></order>" +
+                "<order><ordernumber>A2</ordernumber><items><item><sku>X</sku><quantity>two</quantity></item></items></order></orders>");
+            Import(file);
+            Assert.AreEqual("Order # 1 / 1", Text("ordersCountLabel"));
+            Assert.AreEqual("A1", Text("clientRefTextBox"));
+            Assert.AreEqual(1, driver.Messages.Count);
+        }
+
+        [Test]
         public void NextAndPreviousKeepEdits()
         {
             Import(SampleExport);
@@ -91,6 +105,15 @@ namespace GardeVio
             Assert.AreEqual("Bath", Text("shippingCityTextBox"));
             FormDriver.Click(form, "previousButton");
             Assert.AreEqual("Order # 3 / 3", Text("ordersCountLabel"));
+
+            // A total that is not a number keeps the order on screen, unsent, until it is put right.
+            FormDriver.Get<TextBox>(form, "totalAmountTextBox").Text = "abc";
+            FormDriver.Click(form, "nextButton");
+            FormDriver.Click(form, "submitOrderButton");
+            FormDriver.Click(form, "submitAllButton");
+            Assert.AreEqual("Order # 3 / 3", Text("ordersCountLabel"));
+            Assert.AreEqual("", Text("resultsTextBox"));
+            Assert.AreEqual(3, driver.Messages.Count);
         }
 
         [Test]
@@ -118,7 +141,7 @@ namespace GardeVio
         public void DatesPricesAndShippingMethodsAreReadFromTheExportsText()
         {
             Assert.AreEqual("03/05/12 14:07:09", FormDriver.Call(form, "FormatDate", "3/5/2012 2:07:09 PM GMT"));
-            Assert.Throws<System.Reflection.TargetInvocationException>(() => FormDriver.Call(form, "FormatDate", "2012-03-05 14:07:09"));
+            Assert.AreEqual("03/05/12 14:07:09", FormDriver.Call(form, "FormatDate", "2012-03-05 14:07:09"));
             Assert.AreEqual(125.95f, FormDriver.Call(form, "GetPrice", "£125.95"));
             Assert.AreEqual(62f, FormDriver.Call(form, "GetPrice", "$62.00"));
             Assert.AreEqual(1, FormDriver.Call(form, "GetShippingMethod", "Courier"));
