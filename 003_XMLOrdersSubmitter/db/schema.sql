@@ -105,7 +105,7 @@ CREATE FUNCTION GetCountryID(country text DEFAULT NULL) RETURNS TABLE (ID int)
 CREATE FUNCTION GetCountryCodeByID(id int DEFAULT NULL) RETURNS TABLE (Code2 varchar)
     LANGUAGE sql AS $$ SELECT c.Code2 FROM Country c WHERE c.ID = GetCountryCodeByID.id $$;
 CREATE FUNCTION GetCountryCodes() RETURNS TABLE (EN varchar, Code2 varchar)
-    LANGUAGE sql AS $$ SELECT upper(c.EN)::varchar, c.Code2 FROM Country c ORDER BY c.ID $$;
+    LANGUAGE sql AS $$ SELECT c.EN, c.Code2 FROM Country c ORDER BY c.ID $$;
 CREATE FUNCTION GetStateCodes(countryid int DEFAULT NULL) RETURNS TABLE (ID varchar, Name varchar)
     LANGUAGE sql AS $$ SELECT s.ID, s.Name FROM StateProv s WHERE s.CountryID = GetStateCodes.countryid ORDER BY s.ID $$;
 CREATE FUNCTION GetStateCode(state varchar DEFAULT NULL) RETURNS TABLE (rtn_code varchar)
@@ -117,7 +117,7 @@ CREATE FUNCTION GetPostCodeFormatByCountryID(countryid int DEFAULT NULL) RETURNS
     LANGUAGE sql AS $$ SELECT c.PostCodeFormat FROM Country c
         WHERE c.ID = GetPostCodeFormatByCountryID.countryid AND c.PostCodeFormat IS NOT NULL $$;
 CREATE FUNCTION GetShippingMethods() RETURNS TABLE (Description varchar, Code varchar)
-    LANGUAGE sql AS $$ SELECT upper(m.Description)::varchar, m.Code FROM ShippingMethods m $$;
+    LANGUAGE sql AS $$ SELECT m.Description, m.Code FROM ShippingMethods m $$;
 CREATE FUNCTION GetBusinessLst() RETURNS SETOF Business
     LANGUAGE sql AS $$ SELECT * FROM Business ORDER BY BusID $$;
 CREATE FUNCTION GetSiteByID(site_id int DEFAULT NULL) RETURNS SETOF Site

@@ -122,14 +122,14 @@ namespace XML_Orders_Submitter
                 MessageBox.Show(ex.Message, "Error Occured in  We_FullFillITManager_InitCountryCodes...");
             }
 
-            // Unlike the state map, keys keep their database case. GetCountryCode upper-cases its
-            // input, so only names stored fully in upper case can match.
+            // Keys are upper-cased, as in the state map, because GetCountryCode upper-cases its
+            // input.
             _countryCodes = new Dictionary<string, string>();
 
             foreach (DataRow row in dt.Rows)
             {
                 string countryNameEN = "";
-                if (row["EN"].GetType() != typeof(DBNull)) countryNameEN = (string)row["EN"];
+                if (row["EN"].GetType() != typeof(DBNull)) countryNameEN = ((string)row["EN"]).ToUpper();
                 string countryCode = "";
                 if (row["Code2"].GetType() != typeof(DBNull)) countryCode = (string)row["Code2"];
                 // A row with a null name becomes the key "", and only the first such row is kept.
@@ -141,9 +141,8 @@ namespace XML_Orders_Submitter
         }
 
         /// <summary>
-        /// Builds the shipping description to service code map. Keys keep their database case,
-        /// while GetShippingMethodCode upper-cases its input, so only upper-case descriptions can
-        /// match.
+        /// Builds the shipping description to service code map. Keys are upper-cased, because
+        /// GetShippingMethodCode upper-cases its input.
         /// </summary>
         private void InitShippingMethodCodes()
         {
@@ -179,7 +178,7 @@ namespace XML_Orders_Submitter
             foreach (DataRow row in dt.Rows)
             {
                 string shippingDescription = "";
-                if (row["Description"].GetType() != typeof(DBNull)) shippingDescription = (string)row["Description"];
+                if (row["Description"].GetType() != typeof(DBNull)) shippingDescription = ((string)row["Description"]).ToUpper();
                 string shippingCode = "";
                 if (row["Code"].GetType() != typeof(DBNull)) shippingCode = (string)row["Code"];
                 if (!_shippingCodes.ContainsKey(shippingDescription))
@@ -335,7 +334,7 @@ namespace XML_Orders_Submitter
 
                 // Self-closing tags such as <Note /> are rewritten as <Note></Note>, so that empty
                 // elements are sent in open-and-close form.
-                string matchPattern = "<([^/]+) />";
+                string matchPattern = "<([^/<>]+) />";
                 string replacePattern = "<$1></$1>";
                 Regex r = new Regex(matchPattern);
                 xmlContent = r.Replace(xmlContent, replacePattern);
@@ -635,12 +634,14 @@ namespace XML_Orders_Submitter
             catch (Exception x)
             {
                 MessageBox.Show(x.Message, "Error Occured in  We_FullFillITManager_GetCustomerData...");
+                throw;
             }
 
             if (dt.Rows.Count > 0)
             {
                 foreach (DataRow row in dt.Rows)
                 {
+                    retVal = new WeFulfillITAddressInfo { ID = retVal.ID };
                     if (row["Address1"].GetType() != typeof(DBNull)) retVal.Address1 = (string)row["Address1"];
                     if (row["Address2"].GetType() != typeof(DBNull)) retVal.Address2 = (string)row["Address2"];
                     if (row["City"].GetType() != typeof(DBNull)) retVal.City = (string)row["City"];
@@ -702,12 +703,13 @@ namespace XML_Orders_Submitter
             catch (Exception x)
             {
                 MessageBox.Show(x.Message, "Error Occured in  We_FullFillITManager_CreateOrderItem...");
+                throw;
             }
         }
 
         /// <summary>
         /// Inserts a customer and returns the new ID read from the first column, which comes back
-        /// as decimal. Returns 0 on failure, and the caller passes that 0 on as the customer ID.
+        /// as decimal. A failed insert is thrown on, so the caller writes no order for it.
         /// </summary>
         private int SaveCustomerData(SqlConnection con, WeFulfillITAddressInfo addressInfo)
         {
@@ -764,6 +766,7 @@ namespace XML_Orders_Submitter
             catch (Exception x)
             {
                 MessageBox.Show(x.Message, "Error Occured in  We_FullFillITManager_GetCustomerRecord...");
+                throw;
             }
             return ID;
         }
@@ -1018,7 +1021,7 @@ namespace XML_Orders_Submitter
 
                     oCmd.Parameters.Add(new SqlParameter("@OrderID", order.id));
 
-                    oCmd.Parameters.Add(new SqlParameter("@PONumber", order.billing_method_number));
+                    oCmd.Parameters.Add(new SqlParameter("@PONumber", DBNull.Value));
                     oCmd.Parameters.Add(new SqlParameter("@OrdStatus", DBManager.GetOrdStatusCode(oConn, order.order_status)));
 
                     // Customer records are updated before the order header and use AddressInfo[1]

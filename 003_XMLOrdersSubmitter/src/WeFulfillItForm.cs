@@ -446,11 +446,10 @@ namespace XML_Orders_Submitter
                     order.AddressInfo.Add(billingInfo);
 
                     XElement shipping = orderElement.Element("shipping");
-                    if (shipping != null)
+                    if (shipping != null && shipping.Element("method") != null)
                     {
-                        // When a shipping element is present, it must contain a method element,
-                        // otherwise .Value throws and the whole import stops. The country, state
-                        // and address passed in are the shipping values already read above.
+                        // The country, state and address passed in are the shipping values already
+                        // read above.
                         order.ShippingMethod = _weFulfillITManager.GetShippingRules(shipping.Element("method").Value, shippingInfo.Country, shippingInfo.State, shippingInfo.Address1, order.Totals.Shipping);
                     }
 
@@ -585,8 +584,8 @@ namespace XML_Orders_Submitter
 
         private void InitData(int current)
         {
-            // With no orders, every field is blanked and the counter shows 0 / 0 instead of
-            // indexing an empty list.
+            // With no orders, every field is blanked, no order is current and the counter shows
+            // 0 / 0 instead of indexing an empty list.
             if (_requests.Count > 0)
             {
                 _currentOrder = _requests[current].Order;
@@ -631,6 +630,7 @@ namespace XML_Orders_Submitter
 
 
                 itemsDataTable.Clear();
+                _currentOrder = null;
             }
         }
 
@@ -714,12 +714,12 @@ namespace XML_Orders_Submitter
                     DataRow newRow = itemsDataTable.NewRow();
                     // A combo-box cell whose value is not among the column's Items raises a
                     // DataError. Values coming from the order are therefore added first, even when
-                    // they are not in the product table.
-                    if (!((DataGridViewComboBoxColumn)itemsGridView.Columns["SKU"]).Items.Contains(item.ProductId))
+                    // they are not in the product table. A missing SKU or name is left blank.
+                    if (item.ProductId != null && !((DataGridViewComboBoxColumn)itemsGridView.Columns["SKU"]).Items.Contains(item.ProductId))
                     {
                         ((DataGridViewComboBoxColumn)itemsGridView.Columns["SKU"]).Items.Add(item.ProductId);
                     }
-                    if (!((DataGridViewComboBoxColumn)itemsGridView.Columns["ProductName"]).Items.Contains(item.Name))
+                    if (item.Name != null && !((DataGridViewComboBoxColumn)itemsGridView.Columns["ProductName"]).Items.Contains(item.Name))
                     {
                         ((DataGridViewComboBoxColumn)itemsGridView.Columns["ProductName"]).Items.Add(item.Name);
                     }
@@ -751,8 +751,8 @@ namespace XML_Orders_Submitter
             {
                 try
                 {
-                    // If any assignment here throws, the message is shown, but UpdateOrder below
-                    // still runs with the fields copied up to that point.
+                    // If any assignment here throws, the message is shown and UpdateOrder below is
+                    // skipped, so the database keeps the order as it was.
                     _currentOrder.AddressInfo.Where(x => x.type == "bill").First().Name = billingNameTextBox.Text;
                     _currentOrder.AddressInfo.Where(x => x.type == "bill").First().Address1 = billingAddress1TextBox.Text;
                     _currentOrder.AddressInfo.Where(x => x.type == "bill").First().Address2 = billingAddress2TextBox.Text;
@@ -795,7 +795,7 @@ namespace XML_Orders_Submitter
                     // dropped, and item num values are not carried over.
                     int nbrows = itemsDataTable.Rows.Count;
 
-                    _currentOrder.Items = new List<WeFulfillITItem>();
+                    List<WeFulfillITItem> items = new List<WeFulfillITItem>();
 
                     for (int i = 0; i < nbrows; i++)
                     {
@@ -807,13 +807,16 @@ namespace XML_Orders_Submitter
                         if (currRow["SKU"].GetType() != typeof(DBNull)) item.ProductId = (string)currRow["SKU"];
                         if (currRow["Qty"].GetType() != typeof(DBNull)) item.Quantity = int.Parse((string)currRow["Qty"]);
 
-                        _currentOrder.Items.Add(item);
+                        items.Add(item);
                         
                     }
+                    _currentOrder.Items = items;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    // A half-copied order is not written to the database.
+                    return;
                 }
 
                 _weFulfillITManager.UpdateOrder(_currentOrder);
@@ -969,8 +972,9 @@ namespace XML_Orders_Submitter
                 result = DialogResult.No;
             }
 
-            // if there is no shipping and the usa order is less than 97 $
-            if (shipping == 0 && grandTotal < 97 && country == "US")
+            // if there is no shipping and the usa order is less than 97 $ (asked only when no
+            // earlier prompt was answered No)
+            if (result == DialogResult.Yes && shipping == 0 && grandTotal < 97 && country == "US")
             {
                 result = MessageBox.Show("There is no shipping on this order to the United States \r\n" + customerName + "\r\nDo you want to ship it anyway?", "No shipping Charged", MessageBoxButtons.YesNo);
             }
@@ -1353,6 +1357,7 @@ namespace XML_Orders_Submitter
             else
             {
                 MessageBox.Show("This order ID was not found in the database");
+                InitData(0);
             }
         }
 
@@ -1373,6 +1378,7 @@ namespace XML_Orders_Submitter
             else
             {
                 MessageBox.Show("No orders w/o a Tracking # have been found in the database");
+                InitData(0);
             }
         }
 

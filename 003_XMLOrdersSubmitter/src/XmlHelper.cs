@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.IO;
 using System.Windows.Forms;
@@ -7,6 +8,10 @@ namespace XML_Orders_Submitter
 {
     public class XmlHelper
     {
+        // A serializer built with a root override is not cached by the framework, and each one
+        // loads a new assembly: one is kept per type and root name.
+        private static readonly Dictionary<string, XmlSerializer> _serializers = new Dictionary<string, XmlSerializer>();
+
         /// <summary>
         /// Serializes with the runtime type of obj, not a declared type, so derived classes write
         /// their own members. A null obj throws NullReferenceException.
@@ -33,7 +38,12 @@ namespace XML_Orders_Submitter
             XmlRootAttribute xRoot = new XmlRootAttribute();
             xRoot.ElementName = rootName;
             xRoot.IsNullable = true;
-            XmlSerializer serializer = new XmlSerializer(res.GetType(), xRoot);
+            XmlSerializer serializer;
+            if (!_serializers.TryGetValue(res.GetType().FullName + "/" + rootName, out serializer))
+            {
+                serializer = new XmlSerializer(res.GetType(), xRoot);
+                _serializers.Add(res.GetType().FullName + "/" + rootName, serializer);
+            }
             using (TextReader textReader = new StringReader(xml))
             {
                 return (T)serializer.Deserialize(textReader);

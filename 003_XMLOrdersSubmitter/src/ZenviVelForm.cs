@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -166,10 +167,8 @@ namespace XML_Orders_Submitter
                     }
 
                     var shipping = element.Element("shipping");
-                    if (shipping != null)
+                    if (shipping != null && shipping.Element("method") != null)
                     {
-                        // A shipping element without a method child throws NullReferenceException
-                        // here.
                         zenviVelOrder.selected_shipping_method = shipping.Element("method").Value;
                         zenviVelOrder.postage_speed = _zenviVelManager.GetPostageSpeed(shipping.Element("method").Value);
                     }
@@ -476,10 +475,10 @@ namespace XML_Orders_Submitter
             if (amIndex != -1)
             {
                 var split = xmlDate.Substring(0, amIndex + 2);
-                dateValue = DateTime.Parse(xmlDate.Substring(0, amIndex + 2)).ToString("MM/dd/yy HH:mm:ss");
+                dateValue = DateTime.Parse(xmlDate.Substring(0, amIndex + 2)).ToString("MM/dd/yy HH:mm:ss", CultureInfo.InvariantCulture);
             }
             else
-                dateValue = DateTime.Parse(xmlDate).ToString("MM/dd/yy HH:mm:ss");
+                dateValue = DateTime.Parse(xmlDate).ToString("MM/dd/yy HH:mm:ss", CultureInfo.InvariantCulture);
             return dateValue;
         }
         /// <summary>
@@ -509,7 +508,7 @@ namespace XML_Orders_Submitter
 
         /// <summary>
         /// current must be a valid index when the list is non-empty. With an empty list every field
-        /// is blanked and the counter shows 0 / 0.
+        /// is blanked, no order is current and the counter shows 0 / 0.
         /// </summary>
         void InitData(int current)
         {
@@ -553,6 +552,7 @@ namespace XML_Orders_Submitter
                 datePlacedTextBox.Text = "";
 
                 itemsDataTable.Clear();
+                _currentOrder = null;
             }
         }
 
@@ -643,13 +643,13 @@ namespace XML_Orders_Submitter
                     newRow["Price"] = zenviVelItem.price;
                     // A SKU or name from the order that is not in the product list is added to the
                     // combo items first. Otherwise the combo cell would reject the value when the
-                    // row is displayed.
-                    if (!((DataGridViewComboBoxColumn)itemsGridView.Columns["SKU"]).Items.Contains(zenviVelItem.client_ref))
+                    // row is displayed. A missing SKU or name is left blank.
+                    if (zenviVelItem.client_ref != null && !((DataGridViewComboBoxColumn)itemsGridView.Columns["SKU"]).Items.Contains(zenviVelItem.client_ref))
                     {
                         ((DataGridViewComboBoxColumn)itemsGridView.Columns["SKU"]).Items.Add(zenviVelItem.client_ref);
                     }
                     newRow["SKU"] = zenviVelItem.client_ref;
-                    if (!((DataGridViewComboBoxColumn)itemsGridView.Columns["ProductName"]).Items.Contains(zenviVelItem.Name))
+                    if (zenviVelItem.Name != null && !((DataGridViewComboBoxColumn)itemsGridView.Columns["ProductName"]).Items.Contains(zenviVelItem.Name))
                     {
                         ((DataGridViewComboBoxColumn)itemsGridView.Columns["ProductName"]).Items.Add(zenviVelItem.Name);
                     }
@@ -744,7 +744,7 @@ namespace XML_Orders_Submitter
 
                 _currentOrder.client_ref = clientRefTextBox.Text;
                 // decimal.Parse and int.Parse use the current culture and throw on empty text.
-                // Later fields, including the items, are then not read.
+                // Later fields, including the items, are then not read, and nothing is saved.
                 _currentOrder.total_amount = decimal.Parse(totalAmountTextBox.Text);
                 _currentOrder.postage_cost = decimal.Parse(postageCostTextBox.Text);
 
@@ -761,7 +761,7 @@ namespace XML_Orders_Submitter
                 // grid drop out of the order here. Qty is read as a string because its data column
                 // has no DataType, while Price is a decimal column and is unboxed directly.
                 int itemsCount = itemsDataTable.Rows.Count;
-                _currentOrder.items = new List<ZenviVelItem>();
+                List<ZenviVelItem> items = new List<ZenviVelItem>();
                 for (int i = 0; i < itemsCount; i++)
                 {
                     DataRow currentRow = itemsDataTable.Rows[i];
@@ -774,15 +774,16 @@ namespace XML_Orders_Submitter
                         zenviVelItem.client_ref = (string)currentRow["SKU"];
                     if (currentRow["Qty"].GetType() != typeof(System.DBNull))
                         zenviVelItem.quantity = int.Parse((string)currentRow["Qty"]);
-                    _currentOrder.items.Add(zenviVelItem);
+                    items.Add(zenviVelItem);
                 }
+                _currentOrder.items = items;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                // A half-copied order is not written to the database.
+                return;
             }
-            // This runs even if parsing above threw, so every field assigned before the failure is
-            // still passed to UpdateOrder.
             _zenviVelManager.UpdateOrder(_currentOrder);
         }
 
@@ -1187,6 +1188,7 @@ namespace XML_Orders_Submitter
             else
             {
                 MessageBox.Show("This order ID was not found in the database");
+                InitData(0);
             }
         }
 

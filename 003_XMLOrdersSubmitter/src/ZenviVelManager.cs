@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using XML_Orders_Submitter.Classes;
 using Freelance_Job_Alerts;
@@ -177,11 +178,13 @@ namespace XML_Orders_Submitter
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Error Occured in  ZenviVelManager_LookupCustomerData...");
+				throw;
 			}
 			if (dt.Rows.Count > 0)
 			{
 				foreach (DataRow rowData in dt.Rows)
 				{
+					zenviVelBillingContact = new ZenviVelBillingContact { ID = zenviVelBillingContact.ID };
 					if (rowData["Address1"].GetType() != typeof(System.DBNull)) zenviVelBillingContact.address = (string)rowData["Address1"];
 					if (rowData["Address2"].GetType() != typeof(System.DBNull)) zenviVelBillingContact.address_contd = (string)rowData["Address2"];
 					if (rowData["City"].GetType() != typeof(System.DBNull)) zenviVelBillingContact.city = (string)rowData["City"];
@@ -211,8 +214,7 @@ namespace XML_Orders_Submitter
 			}
 
 			// Zero means no matching row was found, and CreateOrder reads zero as the signal to
-			// insert a new customer; a failed lookup also returns zero, so a query error leads to
-			// an insert rather than a stop.
+			// insert a new customer; a failed lookup is thrown on, so CreateOrder stops instead.
 			return zenviVelBillingContact.ID;
 
 		}
@@ -241,11 +243,13 @@ namespace XML_Orders_Submitter
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Error Occured in  ZenviVelManager_LookupCustomerData...");
+				throw;
 			}
 			if (dt.Rows.Count > 0)
 			{
 				foreach (DataRow rowData in dt.Rows)
 				{
+					zenviVelShippingContact = new ZenviVelShippingContact { ID = zenviVelShippingContact.ID };
 					if (rowData["Address1"].GetType() != typeof(System.DBNull)) zenviVelShippingContact.address = (string)rowData["Address1"];
 					if (rowData["Address2"].GetType() != typeof(System.DBNull)) zenviVelShippingContact.address_contd = (string)rowData["Address2"];
 					if (rowData["City"].GetType() != typeof(System.DBNull)) zenviVelShippingContact.city = (string)rowData["City"];
@@ -340,9 +344,7 @@ namespace XML_Orders_Submitter
 					cmd.CommandText = "UpdateOrder";
 					cmd.CommandType = CommandType.StoredProcedure;
 					cmd.Parameters.Add(new SqlParameter("@OrderID", order.client_ref));
-					// PONumber is filled from the payment reference here, while CreateOrder stores
-					// it as null.
-					cmd.Parameters.Add(new SqlParameter("@PONumber", order.billing_method_number));
+					cmd.Parameters.Add(new SqlParameter("@PONumber", DBNull.Value));
 					cmd.Parameters.Add(new SqlParameter("@OrdStatus", DBManager.GetOrdStatusCode(oConn, order.order_status)));
 					// The customers are updated using the IDs carried on the contacts, so the
 					// contacts must come from GetOrderRequestsFromDB or otherwise carry their
@@ -381,8 +383,8 @@ namespace XML_Orders_Submitter
 					da.Fill(dt);
 					da = null;
 					// Items are removed and reinserted rather than matched, so the order ends with
-					// exactly the items in the list; if an insert fails after the clear, those
-					// items are lost.
+					// exactly the items in the list; a failed insert stops the update with an error,
+					// and the items stay in memory for the next save.
 					DBManager.ClearOrderItems(oConn, con, order.guid);
 					foreach (ZenviVelItem item in order.items)
 					{
@@ -427,11 +429,12 @@ namespace XML_Orders_Submitter
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Error Occured in ZenviVelManager_CreateOrderItem...");
+				throw;
 			}
 		}
 		/// <summary>
-		/// Inserts a new customer and returns its ID, or zero on failure, which CreateOrder then
-		/// passes on as the order's BillToID.
+		/// Inserts a new customer and returns its ID; a failed insert is thrown on to CreateOrder,
+		/// which then writes no order.
 		/// </summary>
 		private int SaveBillingContact(SqlConnection con, ZenviVelBillingContact addressInfo)
 		{
@@ -502,6 +505,7 @@ namespace XML_Orders_Submitter
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Error Occured in  ZenviVelManager_SaveBillingContact...");
+				throw;
 			}
 			return newBillingContactID;
 		}
@@ -570,6 +574,7 @@ namespace XML_Orders_Submitter
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Error Occured in  ZenviVelManager_SaveShippingContact...");
+				throw;
 			}
 			return newShippingContactID;
 		}
@@ -707,7 +712,7 @@ namespace XML_Orders_Submitter
 						// date_placed is re-formatted as two-digit-year text; CreateOrder passes
 						// this same field as the order date, so the format has to stay readable by
 						// SQL Server on a round trip.
-						zenviVelOrder.date_placed = zenviVelOrder.create_date.ToString("MM/dd/yy HH:mm:ss");
+						zenviVelOrder.date_placed = zenviVelOrder.create_date.ToString("MM/dd/yy HH:mm:ss", CultureInfo.InvariantCulture);
 					}
 					if (orderRow["SubTotal"].GetType() != typeof(System.DBNull)) zenviVelOrder.subtotal = (decimal)orderRow["SubTotal"];
 					if (orderRow["Amount"].GetType() != typeof(System.DBNull)) zenviVelOrder.total_amount = (decimal)orderRow["Amount"];

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 
@@ -77,8 +78,8 @@ namespace XML_Orders_Submitter
             currency = "EUR";
             create_date = DateTime.Now;
             // The date is written as month/day/two-digit year with 24-hour time, e.g. 03/07/24
-            // 15:04:05.
-            date_placed = create_date.ToString("MM/dd/yy HH:mm:ss");
+            // 15:04:05, with these separators whatever the machine's culture.
+            date_placed = create_date.ToString("MM/dd/yy HH:mm:ss", CultureInfo.InvariantCulture);
 
             tracking_no = "";
             // Orders created before 14:00 ship today. Orders from 14:00 onward ship the next day,

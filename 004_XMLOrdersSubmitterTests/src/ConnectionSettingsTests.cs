@@ -48,5 +48,33 @@ namespace XML_Orders_Submitter_Tests
                 if (before == null) File.Delete(file); else File.WriteAllText(file, before);
             }
         }
+
+        [Test, Timeout(120000)]
+        public void NewSettingsAreCheckedAndSavedByTheDialog()
+        {
+            string file = Path.Combine(TestContext.CurrentContext.TestDirectory, "DBSettings.xml");
+            string before = File.ReadAllText(file);
+            try
+            {
+                using (FormDriver driver = new FormDriver())
+                using (frmConBuilder dialog = new frmConBuilder())
+                {
+                    dialog.Show();
+                    FormDriver.Click(dialog, "btnNew");
+                    FormDriver.Get<TextBox>(dialog, "txtSvr").Text = "127.0.0.1";
+                    FormDriver.Get<TextBox>(dialog, "txtDB").Text = "xmlorders";
+                    FormDriver.Get<TextBox>(dialog, "txtLogon").Text = "orders_app";
+                    FormDriver.Get<TextBox>(dialog, "txtPwd").Text = "orders_pass";
+                    FormDriver.Click(dialog, "btnNew");
+                    Assert.IsEmpty(driver.Messages);
+                    Assert.AreEqual(Cursors.Default, dialog.Cursor);
+                }
+                Assert.AreEqual("xmlorders", new DBAccess(Program.m_Key).DatabaseName);
+            }
+            finally
+            {
+                File.WriteAllText(file, before);
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
 using NUnit.Framework;
 using XML_Orders_Submitter;
 using XML_Orders_Submitter.Classes;
@@ -12,9 +14,11 @@ namespace XML_Orders_Submitter_Tests
         [Test]
         public void StartFindsEmployeeAndSite()
         {
+            Program.m_EmpID = 0;
             Program.m_BusID = 0;
             Program.m_SiteID = 0;
             Program.SetGlobalVariables();
+            Assert.AreEqual(1, Program.m_EmpID);
             Assert.AreEqual(1, Program.m_BusID);
             Assert.AreEqual(1, Program.m_SiteID);
             Assert.AreEqual(2, Program.m_ShipFromCountry);
@@ -63,12 +67,27 @@ namespace XML_Orders_Submitter_Tests
                 read.items[0].quantity = 3;
                 read.tracking_no = "TRK1";
                 read.ShippingContact.city = "York";
+                read.billing_method_number = "4111111111111111";
                 manager.UpdateOrder(read);
                 ZenviVelOrder updated = manager.GetOrderRequestsFromDB(new List<string> { order.client_ref })[0].order;
                 Assert.AreEqual(1, updated.items.Count);
                 Assert.AreEqual(3, updated.items[0].quantity);
                 Assert.AreEqual("TRK1", updated.tracking_no);
                 Assert.AreEqual("York", updated.ShippingContact.city);
+                using (SqlConnection con = db.GetConnection())
+                {
+                    SqlCommand select = new SqlCommand("SELECT PONumber FROM Orders WHERE OrderID = @OrderID", con);
+                    select.Parameters.AddWithValue("@OrderID", order.client_ref);
+                    Assert.AreEqual(DBNull.Value, select.ExecuteScalar());
+                }
+
+                // An item that cannot be stored stops the update, which says so.
+                using (FormDriver driver = new FormDriver())
+                {
+                    updated.items.Insert(0, new ZenviVelItem { client_ref = "NO-SUCH-SKU", quantity = 1 });
+                    manager.UpdateOrder(updated);
+                    Assert.AreEqual(2, driver.Messages.Count);
+                }
 
                 DBManager.SaveOrderStatus(db, order.client_ref, "In Progress");
                 Assert.AreEqual("In Progress", manager.GetOrderRequestsFromDB(new List<string> { order.client_ref })[0].order.order_status);
@@ -79,6 +98,43 @@ namespace XML_Orders_Submitter_Tests
             }
             Assert.IsFalse(DBManager.CheckOrderExits(db, order.client_ref));
             Assert.IsEmpty(DBManager.GetOrderItems(db, id).Rows);
+        }
+
+        /// <summary>
+        /// Three orders of one billing customer: the second's address lines are empty, and the
+        /// third's match neither stored row, so it gets a customer of its own.
+        /// </summary>
+        [Test]
+        public void CustomerLookupComparesEachStoredRowOnItsOwn()
+        {
+            string[][] addresses = { new[] { "1 First St", "Flat 1", "ZZ1 1ZZ" }, new[] { null, null, "AB1 1AA" }, new[] { "1 First St", "Flat 1", "AB1 1AA" } };
+            ZenviVelManager zenviVel = new ZenviVelManager();
+            WeFulfillITManager weFulfillIT = new WeFulfillITManager();
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    zenviVel.CreateOrder(new ZenviVelOrder { client_ref = "T-ROWS-Z" + i, currency = "GBP", items = new List<ZenviVelItem>(),
+                        BillingContact = new ZenviVelBillingContact { LName = "Rows", phone = "555 7341", email = "rows@mail.example",
+                            address = addresses[i][0], address_contd = addresses[i][1], postcode = addresses[i][2] },
+                        ShippingContact = new ZenviVelShippingContact { LName = "Ship", phone = "555 7342", email = "ship@mail.example" } });
+                    weFulfillIT.CreateOrder(new WeFulfillITOrder { id = "T-ROWS-W" + i, Items = new List<WeFulfillITItem>(), Totals = new WeFulfillITTotals(),
+                        AddressInfo = new List<WeFulfillITAddressInfo> {
+                            new WeFulfillITAddressInfo { type = "ship", LName = "Ship", Phone = "555 7344", Email = "shipw@mail.example" },
+                            new WeFulfillITAddressInfo { type = "bill", LName = "Rows", Phone = "555 7343", Email = "rowsw@mail.example",
+                                Address1 = addresses[i][0], Address2 = addresses[i][1], Zip = addresses[i][2] } } });
+                }
+                Assert.AreEqual("1 First St", zenviVel.GetOrderRequestsFromDB(new List<string> { "T-ROWS-Z2" })[0].order.BillingContact.address);
+                Assert.AreEqual("1 First St", weFulfillIT.GetOrderRequestsFromDB(new List<string> { "T-ROWS-W2" })[0].Order.AddressInfo.Single(a => a.type == "bill").Address1);
+            }
+            finally
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    zenviVel.DeleteOrder("T-ROWS-Z" + i);
+                    weFulfillIT.DeleteOrder("T-ROWS-W" + i);
+                }
+            }
         }
     }
 }

@@ -94,6 +94,12 @@ namespace XML_Orders_Submitter_Tests
                 StringAssert.Contains("There are no products listed", driver.Messages[2]);
                 StringAssert.Contains("is not a North American order", driver.Messages[3]);
                 StringAssert.Contains("it is from Canada", driver.Messages[4]);
+
+                // A No to an earlier prompt is not asked over again by the shipping prompt.
+                driver.Messages.Clear();
+                driver.Answer = DialogResult.No;
+                Assert.IsFalse(check(Request("US", "0.00", "50.00", "Pending", 1)));
+                Assert.AreEqual(1, driver.Messages.Count);
             }
         }
 

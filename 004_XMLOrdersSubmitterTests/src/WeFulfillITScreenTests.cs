@@ -148,15 +148,20 @@ namespace XML_Orders_Submitter_Tests
             string orderID = Current.id;
             Assert.IsTrue(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
             TextBox find = FormDriver.Get<TextBox>(form, "orderIDTextBox");
+            find.Text = "NO-SUCH-ORDER";
+            FormDriver.Click(form, "findOrderButton");
+            FormDriver.Click(form, "deleteOrderButton");
+            Assert.IsTrue(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
             find.Text = orderID;
             FormDriver.Click(form, "findOrderButton");
             Assert.AreEqual("Order # 1 / 1", Text("ordersCountLabel"));
             FormDriver.Click(form, "deleteOrderButton");
             Assert.IsFalse(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
+            FormDriver.Click(form, "deleteOrderButton");
             FormDriver.Click(form, "findOrderButton");
             find.Text = "";
             FormDriver.Click(form, "findOrderButton");
-            CollectionAssert.AreEqual(new[] { "Are you sure you want to delete the current order ?",
+            CollectionAssert.AreEqual(new[] { "This order ID was not found in the database", "Are you sure you want to delete the current order ?",
                 "This order ID was not found in the database", "Please enter an order ID" }, driver.Messages);
         }
 

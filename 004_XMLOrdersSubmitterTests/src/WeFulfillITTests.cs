@@ -122,6 +122,16 @@ namespace XML_Orders_Submitter_Tests
 		}
 		
 		[Test]
+		public void SubmittedXmlKeepsEmptyElementsInPlace() {
+			WeFulfillITOrder order = new WeFulfillITOrder { id = "EMPTY-DELIVER", Deliver = "", Greeting = "",
+				Items = new System.Collections.Generic.List<WeFulfillITItem> { new WeFulfillITItem { ProductId = "2980-DVD1", Quantity = 1, UnitPrice = "26.00" } },
+				AddressInfo = new System.Collections.Generic.List<WeFulfillITAddressInfo> {
+					new WeFulfillITAddressInfo { type = "ship", Name = "Jane Doe", Company = "", Address1 = "4200 Main St.", City = "Beverly Hills", Zip = "90210", Country = "US" } } };
+			WeFulfillITOrderRequest request = new WeFulfillITOrderRequest { MerchantId = 2980, MerchantName = "Sample Merchant Limited", Order = order };
+			Assert.AreEqual("XML OK", new WeFulfillITManager().SubmitOrder(request));
+		}
+
+		[Test]
 		public void SaveOrderStatusTest() {
 			WeFulfillITManager manager = new WeFulfillITManager();
 			WeFulfillITOrder order = new WeFulfillITOrder();

@@ -146,6 +146,8 @@ namespace XML_Orders_Submitter_Tests
             FormDriver.Click(form, "deleteOrderButton");
             Assert.IsFalse(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
             Assert.AreEqual("Order # 0 / 0", Text("ordersCountLabel"));
+            FormDriver.Click(form, "deleteOrderButton");
+            Assert.AreEqual(1, driver.Messages.Count);
         }
 
         [Test]
@@ -161,6 +163,8 @@ namespace XML_Orders_Submitter_Tests
             FormDriver.Click(form, "findOrderButton");
             orderID.Text = "NO-SUCH-ORDER";
             FormDriver.Click(form, "findOrderButton");
+            Assert.AreEqual("Order # 0 / 0", Text("ordersCountLabel"));
+            FormDriver.Click(form, "deleteOrderButton");
             CollectionAssert.AreEqual(new[] { "Please enter an order ID", "This order ID was not found in the database" }, driver.Messages);
         }
 

@@ -87,12 +87,12 @@ namespace XML_Orders_Submitter.Classes
             dbVBTypeTable = new System.Collections.Hashtable();
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbInteger, System.Type.GetType("System.Int16"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbLong, System.Type.GetType("System.Int32"));
-            dbVBTypeTable.Add((int)VB6.vbDataTypes.vbSingle, System.Type.GetType("System.Float"));
+            dbVBTypeTable.Add((int)VB6.vbDataTypes.vbSingle, System.Type.GetType("System.Single"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbDouble, System.Type.GetType("System.Decimal"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbCurrency, System.Type.GetType("System.Decimal"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbBoolean, System.Type.GetType("System.Boolean"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbNumeric, System.Type.GetType("System.Decimal"));
-            dbVBTypeTable.Add((int)VB6.vbDataTypes.vbBigInt, System.Type.GetType("System.Long"));
+            dbVBTypeTable.Add((int)VB6.vbDataTypes.vbBigInt, System.Type.GetType("System.Int64"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbString, System.Type.GetType("System.Char"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbDate, System.Type.GetType("System.DateTime"));
             dbVBTypeTable.Add((int)VB6.vbDataTypes.vbVarChar, System.Type.GetType("System.String"));
@@ -180,9 +180,8 @@ namespace XML_Orders_Submitter.Classes
                     }
                     if(dt.Rows.Count > 0)
                     {
-                        // Only the first matching row is used, and EmpID is set to 0 rather than
-                        // read from the row.
-                        m_EmpID = 0;
+                        // Only the first matching row is used.
+                        m_EmpID = Convert.ToInt32(dt.Rows[0]["ID"]);
                         m_BusID = Convert.ToInt32(dt.Rows[0]["BusID"]);   //employee table id value
                         m_SiteID = Convert.ToInt32(dt.Rows[0]["Site"]);   //employee table id value
                     }
@@ -192,12 +191,12 @@ namespace XML_Orders_Submitter.Classes
                     }
 
                     // The site lookup runs even when no employee matched, in which case SiteID is
-                    // still 0. This command opens its own connection and closes it after the fill.
+                    // still 0. It runs on the same connection, closed with the using block.
                     cmd = new SqlCommand();
                     cmd.CommandText = "GetSiteByID";
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = db.CommandTimeout;
-                    cmd.Connection = db.GetConnection();
+                    cmd.Connection = con;
                     cmd.Parameters.Add("@site_id", SqlDbType.Int).Value = m_SiteID;
                     cmd.Parameters["@site_id"].Direction = ParameterDirection.Input;
 
@@ -363,21 +362,24 @@ namespace XML_Orders_Submitter.Classes
                 SqlCommand dbCmd = new SqlCommand("GetExchange");
                 dbCmd.CommandType = CommandType.StoredProcedure;
                 dbCmd.CommandTimeout = db.CommandTimeout;
-                dbCmd.Connection = db.GetConnection();
-                dbCmd.Parameters.Add("@Value", SqlDbType.Decimal).Value = dcmAmount;
-                dbCmd.Parameters["@Value"].Direction = ParameterDirection.Input;
-                dbCmd.Parameters.Add("@CurFrom", SqlDbType.VarChar, 3).Value = sCurFrom;
-                dbCmd.Parameters["@CurFrom"].Direction = ParameterDirection.Input;
-                dbCmd.Parameters.Add("@CurTo", SqlDbType.VarChar, 3).Value = sCurTo;
-                dbCmd.Parameters["@CurTo"].Direction = ParameterDirection.Input;
-                dbCmd.Parameters.Add("@rtnvar", SqlDbType.Decimal).Direction = ParameterDirection.Output;
-                dbCmd.Parameters["@rtnvar"].Precision = 18;
-                dbCmd.Parameters["@rtnvar"].Scale = 4;
+                using (SqlConnection con = db.GetConnection())
+                {
+                    dbCmd.Connection = con;
+                    dbCmd.Parameters.Add("@Value", SqlDbType.Decimal).Value = dcmAmount;
+                    dbCmd.Parameters["@Value"].Direction = ParameterDirection.Input;
+                    dbCmd.Parameters.Add("@CurFrom", SqlDbType.VarChar, 3).Value = sCurFrom;
+                    dbCmd.Parameters["@CurFrom"].Direction = ParameterDirection.Input;
+                    dbCmd.Parameters.Add("@CurTo", SqlDbType.VarChar, 3).Value = sCurTo;
+                    dbCmd.Parameters["@CurTo"].Direction = ParameterDirection.Input;
+                    dbCmd.Parameters.Add("@rtnvar", SqlDbType.Decimal).Direction = ParameterDirection.Output;
+                    dbCmd.Parameters["@rtnvar"].Precision = 18;
+                    dbCmd.Parameters["@rtnvar"].Scale = 4;
 
-                dbCmd.ExecuteNonQuery();
+                    dbCmd.ExecuteNonQuery();
 
-                dcmRtn = Convert.ToDecimal(dbCmd.Parameters["@rtnvar"].Value);
-                dbCmd.Connection.Close();
+                    dcmRtn = Convert.ToDecimal(dbCmd.Parameters["@rtnvar"].Value);
+                    dbCmd.Connection.Close();
+                }
 
                 return dcmRtn;
             }
@@ -994,12 +996,15 @@ namespace XML_Orders_Submitter.Classes
                     SqlCommand cmd = new SqlCommand("dbo.GetStateCode");
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = db.CommandTimeout;
-                    cmd.Connection = db.GetConnection();
-                    cmd.Parameters.Add("@state", SqlDbType.VarChar, 50).Direction = ParameterDirection.Input;
-                    cmd.Parameters.Add("@rtn_code", SqlDbType.VarChar, 50).Direction = ParameterDirection.Output;
-                    cmd.Parameters["@state"].Value = sProvState;
-                    cmd.ExecuteNonQuery();
-                    sProvState = cmd.Parameters["@rtn_code"].Value.ToString();
+                    using (SqlConnection con = db.GetConnection())
+                    {
+                        cmd.Connection = con;
+                        cmd.Parameters.Add("@state", SqlDbType.VarChar, 50).Direction = ParameterDirection.Input;
+                        cmd.Parameters.Add("@rtn_code", SqlDbType.VarChar, 50).Direction = ParameterDirection.Output;
+                        cmd.Parameters["@state"].Value = sProvState;
+                        cmd.ExecuteNonQuery();
+                        sProvState = cmd.Parameters["@rtn_code"].Value.ToString();
+                    }
                 }
             }
             catch(Exception ex)
@@ -1030,14 +1035,17 @@ namespace XML_Orders_Submitter.Classes
                 cmd = new SqlCommand("[dbo].[GetCountryByProv]");
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandTimeout = db.CommandTimeout;
-                cmd.Connection = db.GetConnection();
-                cmd.Parameters.Add("@Prov", SqlDbType.VarChar, 20).Direction = ParameterDirection.Input;
-                cmd.Parameters["@Prov"].Value = s2DigitProvState;
-                adp = new SqlDataAdapter(cmd);
-                adp.Fill(dt);
-                if(dt.Rows.Count > 0)
-                    sRtn = dt.Rows[0]["Code2"].ToString();
-                cmd.Connection.Close();
+                using (SqlConnection con = db.GetConnection())
+                {
+                    cmd.Connection = con;
+                    cmd.Parameters.Add("@Prov", SqlDbType.VarChar, 20).Direction = ParameterDirection.Input;
+                    cmd.Parameters["@Prov"].Value = s2DigitProvState;
+                    adp = new SqlDataAdapter(cmd);
+                    adp.Fill(dt);
+                    if(dt.Rows.Count > 0)
+                        sRtn = dt.Rows[0]["Code2"].ToString();
+                    cmd.Connection.Close();
+                }
 
                 cmd = null;
                 adp = null;

@@ -543,6 +543,7 @@ namespace XML_Orders_Submitter.Forms
 								{
 									//Reset the form state to accept changes and save the initial settings.
 									SetFormState(FormState.NavState);
+									this.Cursor = Cursors.Default;
 								}
 								else
 								{
