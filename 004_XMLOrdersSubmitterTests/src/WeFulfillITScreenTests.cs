@@ -96,6 +96,13 @@ namespace XML_Orders_Submitter_Tests
             Assert.AreEqual("7.50", stored.Totals.Shipping);
             FormDriver.Click(form, "nextButton");
             Assert.AreEqual("Order # 1 / 3", Text("ordersCountLabel"));
+
+            // A price that is not a number: nothing of the order is saved.
+            FormDriver.Get<TextBox>(form, "shippingCityTextBox").Text = "Nowhere";
+            FormDriver.Get<TextBox>(form, "shippingTextBox").Text = "abc";
+            FormDriver.Click(form, "nextButton");
+            Assert.AreEqual("London", FromDatabase(UkOrder).AddressInfo[0].City);
+            Assert.AreEqual(1, driver.Messages.Count);
         }
 
         [Test]

@@ -84,6 +84,14 @@ namespace XML_Orders_Submitter_Tests
             FormDriver.Click(form, "previousButton");
             FormDriver.Click(form, "previousButton");
             Assert.AreEqual("Order # 3 / 3", Text("ordersCountLabel"));
+
+            // A quantity that is not a whole number: nothing of the order is saved.
+            int items = FromDatabase("201202050910331982").items.Count;
+            FormDriver.Get<TextBox>(form, "trackingNumberTextbox").Text = "NOT-SAVED";
+            FormDriver.Get<DataGridView>(form, "itemsGridView").Rows[0].Cells["Qty"].Value = "1.5";
+            FormDriver.Click(form, "nextButton");
+            Assert.AreEqual(items, FromDatabase("201202050910331982").items.Count);
+            Assert.AreEqual("", FromDatabase("201202050910331982").tracking_no);
         }
 
         [Test]
