@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using NUnit.Framework;
@@ -106,6 +108,19 @@ namespace XML_Orders_Submitter_Tests
             Assert.AreEqual(125.95M, ZenviVelForm.GetPrice("£125.95"));
             Assert.AreEqual(16M, ZenviVelForm.GetPrice("$16.00"));
             Assert.Throws<FormatException>(() => ZenviVelForm.GetPrice("USD 16"));
+
+            // On a machine whose culture writes dates with dots, order dates keep their slashes.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                StringAssert.IsMatch(@"^\d\d/\d\d/\d\d \d\d:\d\d:\d\d$", new ZenviVelOrder().date_placed);
+                Assert.AreEqual("12/28/11 20:02:09", FormDriver.Call(form, "FormatDate", "28.12.2011 20:02:09"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
