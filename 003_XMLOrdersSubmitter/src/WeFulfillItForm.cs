@@ -972,8 +972,7 @@ namespace XML_Orders_Submitter
                 result = DialogResult.No;
             }
 
-            // if there is no shipping and the usa order is less than 97 $ (asked only when no
-            // earlier prompt was answered No)
+            // if there is no shipping and the usa order is less than 97 $
             if (result == DialogResult.Yes && shipping == 0 && grandTotal < 97 && country == "US")
             {
                 result = MessageBox.Show("There is no shipping on this order to the United States \r\n" + customerName + "\r\nDo you want to ship it anyway?", "No shipping Charged", MessageBoxButtons.YesNo);

@@ -38,11 +38,12 @@ namespace XML_Orders_Submitter
             XmlRootAttribute xRoot = new XmlRootAttribute();
             xRoot.ElementName = rootName;
             xRoot.IsNullable = true;
+            string key = res.GetType().FullName + "/" + rootName;
             XmlSerializer serializer;
-            if (!_serializers.TryGetValue(res.GetType().FullName + "/" + rootName, out serializer))
+            if (!_serializers.TryGetValue(key, out serializer))
             {
                 serializer = new XmlSerializer(res.GetType(), xRoot);
-                _serializers.Add(res.GetType().FullName + "/" + rootName, serializer);
+                _serializers.Add(key, serializer);
             }
             using (TextReader textReader = new StringReader(xml))
             {
