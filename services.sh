@@ -6,7 +6,7 @@ if ! xdpyinfo >/dev/null 2>&1; then
     Xvfb "$DISPLAY" -screen 0 1280x1024x24 >/dev/null 2>&1 &
     until xdpyinfo >/dev/null 2>&1; do sleep 0.2; done
 fi
-003_XMLOrdersSubmitter/db/setup.sh >/dev/null
+XMLOrdersSubmitter/db/setup.sh >/dev/null
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
 if ! listening 1433; then
     /usr/bin/python3 stubs/tds_server.py 1433 >/tmp/tds_server.log 2>&1 &

@@ -5,11 +5,11 @@ cd "$(dirname "$0")"
 . ./services.sh
 case "$1" in
     prilaza)
-        dotnet build 001_PrilaZa/PrilaZa.csproj
-        cd 001_PrilaZa/bin/Debug/net48 && exec mono PrilaZa.exe ;;
+        dotnet build PrilaZa/PrilaZa.csproj
+        cd PrilaZa/bin/Debug/net48 && exec mono PrilaZa.exe ;;
     submitter)
-        dotnet build 003_XMLOrdersSubmitter/XMLOrdersSubmitter.csproj
-        cd 003_XMLOrdersSubmitter/bin/Debug/net48 && exec mono XMLOrdersSubmitter.exe ;;
+        dotnet build XMLOrdersSubmitter/XMLOrdersSubmitter.csproj
+        cd XMLOrdersSubmitter/bin/Debug/net48 && exec mono XMLOrdersSubmitter.exe ;;
     *)
         echo "usage: ./start.sh prilaza|submitter" >&2; exit 2 ;;
 esac

@@ -17,7 +17,7 @@ namespace GardeVio
     public class PrilaZaScreenTests
     {
         private static readonly string SampleExport = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory,
-            "..", "..", "..", "..", "003_XMLOrdersSubmitter", "data", "orders.xml"));
+            "..", "..", "..", "..", "XMLOrdersSubmitter", "data", "orders.xml"));
         private MainForm form;
         private FormDriver driver;
 
