@@ -132,8 +132,7 @@ namespace XML_Orders_Submitter.Classes
         public static void SetGlobalVariables()
         {
             #region Get Configuration Info From ...
-            string mKey = "YOUR_ENCRYPTION_KEY";   // Encryption Key...
-            DBAccess db = new DBAccess(mKey);
+            DBAccess db = new DBAccess(m_Key);
             if(!db.IsOpen)
             {
                 frmConBuilder f = new frmConBuilder();
@@ -143,7 +142,7 @@ namespace XML_Orders_Submitter.Classes
                 {
                     // A second DBAccess is built so it picks up the connection saved by the
                     // dialog.
-                    db = new DBAccess(mKey);   // Use New Connection
+                    db = new DBAccess(m_Key);   // Use New Connection
                 }
                 else
                 {

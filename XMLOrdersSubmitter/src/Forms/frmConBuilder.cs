@@ -81,7 +81,7 @@ namespace XML_Orders_Submitter.Forms
 			cboPkSize.DisplayMember = "Name";
 			cboPkSize.ValueMember = "Value";
 			// These defaults are applied first, and the stored values below replace them.
-			cboPkSize.SelectedValue = 8192;
+			cboPkSize.SelectedValue = (int)DBAccess.PacketSizes.Default;
 
 			cboConnTimeout.DataSource = objDBAccess.GetTimeoutList();
 			cboConnTimeout.DisplayMember = "Value";
@@ -102,7 +102,7 @@ namespace XML_Orders_Submitter.Forms
 			txtLogon.Text = objDBAccess.Logon;
 			objDBAccess.FillPasswordTextbox(ref txtPwd);
 
-			// The value is cast to int, the same type the 8192 default above uses.
+			// The value is cast to int, the same type the default above uses.
 			cboPkSize.SelectedValue = (int)objDBAccess.PacketSize;
 			cboConnTimeout.SelectedValue = objDBAccess.ConnectionTimeout;
 			cboCmdTimeout.SelectedValue = objDBAccess.CommandTimeout;
@@ -449,7 +449,7 @@ namespace XML_Orders_Submitter.Forms
 					txtDB.Text = "";
 					txtLogon.Text = "";
 					txtPwd.Text = "";
-					cboPkSize.SelectedValue = 8192;
+					cboPkSize.SelectedValue = (int)DBAccess.PacketSizes.Default;
 					cboConnTimeout.SelectedValue = 10;
 					// The 30 here replaces the 20 that SetFormState sets.
 					cboCmdTimeout.SelectedValue = 30;
@@ -674,7 +674,7 @@ namespace XML_Orders_Submitter.Forms
 					txtDB.Text = "";
 					txtLogon.Text = "";
 					txtPwd.Text = "";
-					cboPkSize.SelectedValue = 8192;
+					cboPkSize.SelectedValue = (int)DBAccess.PacketSizes.Default;
 					cboConnTimeout.SelectedValue = 10;
 					cboCmdTimeout.SelectedValue = 20;
 					btnNew.Enabled = false;
