@@ -207,7 +207,7 @@ namespace XML_Orders_Submitter
                 orderIds.Add(id);
                 // Only orders not yet in the database are created. Orders that already exist keep
                 // their stored, possibly edited, values rather than being overwritten by the file.
-                if (!DBManager.CheckOrderExits(oConn, id))
+                if (!DBManager.CheckOrderExists(oConn, id))
                 {
                     _weFulfillITManager.CreateOrder(order.Order);
                 }

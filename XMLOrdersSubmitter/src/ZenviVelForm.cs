@@ -105,7 +105,7 @@ namespace XML_Orders_Submitter
                 // Orders already in the database are not re-created, so re-importing a file keeps
                 // any edits made here. The list shown is always read back from the database, not
                 // taken from the file.
-                if (DBManager.CheckOrderExits(oConn,orderID) == false)
+                if (DBManager.CheckOrderExists(oConn,orderID) == false)
                 {
                     _zenviVelManager.CreateOrder(request.order);
                 }

@@ -48,7 +48,7 @@ namespace XML_Orders_Submitter_Tests
             {
                 id = manager.CreateOrder(order);
                 Assert.AreNotEqual(Guid.Empty, id);
-                Assert.IsTrue(DBManager.CheckOrderExits(db, order.client_ref));
+                Assert.IsTrue(DBManager.CheckOrderExists(db, order.client_ref));
 
                 ZenviVelOrder read = manager.GetOrderRequestsFromDB(new List<string> { order.client_ref })[0].order;
                 Assert.AreEqual("Active", read.order_status);
@@ -96,7 +96,7 @@ namespace XML_Orders_Submitter_Tests
             {
                 manager.DeleteOrder(order.client_ref);
             }
-            Assert.IsFalse(DBManager.CheckOrderExits(db, order.client_ref));
+            Assert.IsFalse(DBManager.CheckOrderExists(db, order.client_ref));
             Assert.IsEmpty(DBManager.GetOrderItems(db, id).Rows);
         }
 

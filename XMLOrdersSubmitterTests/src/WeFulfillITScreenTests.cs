@@ -153,17 +153,17 @@ namespace XML_Orders_Submitter_Tests
         {
             FormDriver.Click(form, "newOrderButton");
             string orderID = Current.id;
-            Assert.IsTrue(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
+            Assert.IsTrue(DBManager.CheckOrderExists(new DBAccess(Program.m_Key), orderID));
             TextBox find = FormDriver.Get<TextBox>(form, "orderIDTextBox");
             find.Text = "NO-SUCH-ORDER";
             FormDriver.Click(form, "findOrderButton");
             FormDriver.Click(form, "deleteOrderButton");
-            Assert.IsTrue(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
+            Assert.IsTrue(DBManager.CheckOrderExists(new DBAccess(Program.m_Key), orderID));
             find.Text = orderID;
             FormDriver.Click(form, "findOrderButton");
             Assert.AreEqual("Order # 1 / 1", Text("ordersCountLabel"));
             FormDriver.Click(form, "deleteOrderButton");
-            Assert.IsFalse(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
+            Assert.IsFalse(DBManager.CheckOrderExists(new DBAccess(Program.m_Key), orderID));
             FormDriver.Click(form, "deleteOrderButton");
             FormDriver.Click(form, "findOrderButton");
             find.Text = "";

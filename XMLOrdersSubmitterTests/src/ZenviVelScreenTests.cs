@@ -150,9 +150,9 @@ namespace XML_Orders_Submitter_Tests
             string orderID = Text("clientRefTextBox");
             StringAssert.StartsWith("TempOrdID", orderID);
             Assert.AreEqual("Order # 1 / 1", Text("ordersCountLabel"));
-            Assert.IsTrue(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
+            Assert.IsTrue(DBManager.CheckOrderExists(new DBAccess(Program.m_Key), orderID));
             FormDriver.Click(form, "deleteOrderButton");
-            Assert.IsFalse(DBManager.CheckOrderExits(new DBAccess(Program.m_Key), orderID));
+            Assert.IsFalse(DBManager.CheckOrderExists(new DBAccess(Program.m_Key), orderID));
             Assert.AreEqual("Order # 0 / 0", Text("ordersCountLabel"));
             FormDriver.Click(form, "deleteOrderButton");
             Assert.AreEqual(1, driver.Messages.Count);

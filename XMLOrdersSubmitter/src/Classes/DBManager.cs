@@ -812,7 +812,7 @@ namespace XML_Orders_Submitter.Classes
         /// A failed query returns false, which looks the same as "order not found"; a caller that
         /// inserts on false may then insert a duplicate.
         /// </summary>
-        public static bool CheckOrderExits(DBAccess oConn, string id)
+        public static bool CheckOrderExists(DBAccess oConn, string id)
         {
             DataTable res = new DataTable();
 
