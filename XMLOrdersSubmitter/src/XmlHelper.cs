@@ -27,22 +27,19 @@ namespace XML_Orders_Submitter
         }
 
         /// <summary>
-        /// The instance created here is used only for its type; T must have a public parameterless
-        /// constructor. The root element name overrides the one on T, so the XML root must match
-        /// rootName exactly.
+        /// The root element name overrides the one on T, so the XML root must match rootName
+        /// exactly.
         /// </summary>
         public static T XmlDeserializeFromString<T>(string xml, string rootName)
         {
-            T res = (T)Activator.CreateInstance(typeof(T));
-
             XmlRootAttribute xRoot = new XmlRootAttribute();
             xRoot.ElementName = rootName;
             xRoot.IsNullable = true;
-            string key = res.GetType().FullName + "/" + rootName;
+            string key = typeof(T).FullName + "/" + rootName;
             XmlSerializer serializer;
             if (!_serializers.TryGetValue(key, out serializer))
             {
-                serializer = new XmlSerializer(res.GetType(), xRoot);
+                serializer = new XmlSerializer(typeof(T), xRoot);
                 _serializers.Add(key, serializer);
             }
             using (TextReader textReader = new StringReader(xml))
