@@ -139,7 +139,7 @@ namespace PrilaZa
             // credentials.
             req.Credentials = new System.Net.NetworkCredential(Properties.Settings.Default.user,Properties.Settings.Default.password);
             // add post data to request
-            byte[] data = ASCIIEncoding.UTF8.GetBytes(content);
+            byte[] data = Encoding.UTF8.GetBytes(content);
             // ContentLength is the byte count, not the character count; for example "é" is one
             // character but two bytes.
             req.ContentLength = data.Length;
@@ -155,8 +155,8 @@ namespace PrilaZa
             {
                 // The reader is not disposed on its own; the response stream is released when resp
                 // is disposed.
-                System.IO.StreamReader reqStream = new System.IO.StreamReader(resp.GetResponseStream());
-                result = reqStream.ReadToEnd();
+                System.IO.StreamReader respReader = new System.IO.StreamReader(resp.GetResponseStream());
+                result = respReader.ReadToEnd();
             }
 
             return result;

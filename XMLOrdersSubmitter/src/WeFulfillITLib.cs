@@ -55,16 +55,16 @@ namespace XML_Orders_Submitter
             }
 
             //Encode the data
-            byte[] byte1 = System.Text.Encoding.UTF8.GetBytes(content);
+            byte[] contentBytes = System.Text.Encoding.UTF8.GetBytes(content);
 
             //Set the content length of the WebRequest.
-            request.ContentLength = byte1.Length;
+            request.ContentLength = contentBytes.Length;
 
             //Get the request stream.
             using (Stream dataStream = request.GetRequestStream())
             {
                 //Write the data to the request stream.
-                dataStream.Write(byte1, 0, byte1.Length);
+                dataStream.Write(contentBytes, 0, contentBytes.Length);
             }
 
 

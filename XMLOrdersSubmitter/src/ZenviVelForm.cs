@@ -414,9 +414,9 @@ namespace XML_Orders_Submitter
                                     cardNumber = cardNumberElement.Value;
                                 }
 
-                            var expirationMoth = paymentElement.Element("expirationmonth");
-                            if (expirationMoth != null)
-                                zenviVelOrder.billing_method_exp_month = expirationMoth.Value;
+                            var expirationMonth = paymentElement.Element("expirationmonth");
+                            if (expirationMonth != null)
+                                zenviVelOrder.billing_method_exp_month = expirationMonth.Value;
                             var expirationYear= paymentElement.Element("expirationyear");
                             if (expirationYear != null)
                                 zenviVelOrder.billing_method_exp_year = expirationYear.Value;
