@@ -202,7 +202,7 @@ namespace XML_Orders_Submitter
         /// </summary>
         public WeFulfillITInventory GetInventory()
         {
-            WeFulfillITInventory line = new WeFulfillITInventory();
+            WeFulfillITInventory inventory = new WeFulfillITInventory();
             try
             {
                 string xmlContent = Properties.Settings.Default.weFulfillITinventoryXmlRequest;
@@ -210,13 +210,13 @@ namespace XML_Orders_Submitter
 
                 string responseContent = HttpHelper.HttpPostRequest(urlInfo, xmlContent, "text/xml");
 
-                line = XmlHelper.XmlDeserializeFromString<WeFulfillITInventory>(responseContent, "INVENTORY");
+                inventory = XmlHelper.XmlDeserializeFromString<WeFulfillITInventory>(responseContent, "INVENTORY");
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
-            return line;
+            return inventory;
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace XML_Orders_Submitter
         /// </summary>
         public WeFulfillITTracking GetTrackingInfo(string orderNumber)
         {
-            WeFulfillITTracking line = new WeFulfillITTracking();
+            WeFulfillITTracking tracking = new WeFulfillITTracking();
             try
             {
                 // The order number is put in by plain text replacement of the MyOrderNumber
@@ -238,34 +238,34 @@ namespace XML_Orders_Submitter
 
                 if (responseContent.Contains("<NOTRACKING>"))
                 {
-                    line = null;
+                    tracking = null;
                 }
                 else
                 {
-                    line = XmlHelper.XmlDeserializeFromString<WeFulfillITTracking>(responseContent, "TRACKING");
+                    tracking = XmlHelper.XmlDeserializeFromString<WeFulfillITTracking>(responseContent, "TRACKING");
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
-            return line;
+            return tracking;
         }
 
         public Customers GetCustomers()
         {
-            Customers line = new Customers();
+            Customers customers = new Customers();
             try
             {
                 string fullFileName = Path.Combine(Properties.Settings.Default.path, Properties.Settings.Default.customersFileName);
                 string content = TextHelper.GetTextFromTextFile(fullFileName);
-                line = XmlHelper.XmlDeserializeFromString<Customers>(content, "customers");
+                customers = XmlHelper.XmlDeserializeFromString<Customers>(content, "customers");
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
-            return line;
+            return customers;
         }
 
         /// <summary>
@@ -916,8 +916,8 @@ namespace XML_Orders_Submitter
             {
                 guid = (Guid)row["ID"];
             }
-            DataTable i = DBManager.GetOrderItems(oConn, guid);
-            foreach (DataRow r in i.Rows)
+            DataTable orderItems = DBManager.GetOrderItems(oConn, guid);
+            foreach (DataRow r in orderItems.Rows)
             {
                 WeFulfillITItem item = new WeFulfillITItem();
                 if (r["Qty"].GetType() != typeof(DBNull)) item.Quantity =  (int)r["Qty"];
